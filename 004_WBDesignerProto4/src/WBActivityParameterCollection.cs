@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows;
+
+
+
+namespace WBDesignerProto4
+{
+	public class WBActivityParameterCollection : Canvas
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace WBPudelkoFunctions
+{
+    public enum SqlCommandExecuteMethod
+    {
+        ExecuteNonQuery,
+        ExecuteReader,
+        ExecuteScalar,
+        ExecuteXmlReader
+    }
+}

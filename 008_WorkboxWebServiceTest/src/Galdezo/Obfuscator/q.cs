@@ -1,0 +1,8 @@
+namespace Galdezo.Obfuscator
+{
+    public class q
+    {
+        public string HomePage;
+        public string fc;
+    }
+}
