@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using DotNETGenerator = WorkboxWebServiceTest.WorkflowXomlGenerator;
 namespace WorkboxWebServiceTest
 {
     class RulesConverter

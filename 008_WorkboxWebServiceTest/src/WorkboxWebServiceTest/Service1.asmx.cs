@@ -16,6 +16,7 @@ using WorkboxWebServiceTest.WebPartPages;
 using WWSC = WorkboxWebServiceTest.WebPartPages.WebPartPagesWebService;
 using System.Net;
 using WBS;
+using WBWorkflowConverter = WorkboxWebServiceTest.RulesConverter;
 
 
 namespace WorkboxWebServiceTest

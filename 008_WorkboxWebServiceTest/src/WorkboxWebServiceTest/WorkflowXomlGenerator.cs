@@ -5,7 +5,7 @@ namespace WorkboxWebServiceTest {
     using System.Web.Services.Protocols;
     using System.Collections.Generic;
     using System.Xml.Serialization;
-    using WorkflowDefinition = Sysabex.WorkBox.WorkflowDefinition;
+    using WorkflowDefinition = WorkboxWebServiceTest.RulesConverter;
 
 internal class WorkflowXomlGenerator {
     
