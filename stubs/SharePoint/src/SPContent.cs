@@ -11,7 +11,7 @@ using System.Xml;
 
 namespace Microsoft.SharePoint
 {
-    public static class SPContent
+    public static partial class SPContent
     {
         public const string ContentFileSetting = "SharePointContentFile";
 
@@ -160,7 +160,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPException : Exception
+    public partial class SPException : Exception
     {
         public SPException(string message) : base(message)
         {

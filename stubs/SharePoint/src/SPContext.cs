@@ -8,7 +8,7 @@ using System.Web;
 
 namespace Microsoft.SharePoint
 {
-    public class SPContext
+    public partial class SPContext
     {
         private const string ItemKey = "Microsoft.SharePoint.SPContext";
 
@@ -71,7 +71,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public static class SPSecurity
+    public static partial class SPSecurity
     {
         public delegate void CodeToRunElevated();
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Microsoft.SharePoint
 {
-    public class SPFolder
+    public partial class SPFolder
     {
         private readonly SPWeb web;
 
@@ -61,7 +61,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPFolderCollection : IEnumerable
+    public partial class SPFolderCollection : IEnumerable
     {
         private readonly SPWeb web;
         private readonly SPFolder parent;
@@ -128,7 +128,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPFile
+    public partial class SPFile
     {
         private byte[] content;
 
@@ -177,7 +177,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPFileCollection : IEnumerable
+    public partial class SPFileCollection : IEnumerable
     {
         private readonly SPFolder folder;
         private readonly List<SPFile> files = new List<SPFile>();

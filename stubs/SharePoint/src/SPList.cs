@@ -14,7 +14,7 @@ namespace Microsoft.SharePoint
         WorkflowStatus, AllDayEvent, WorkflowEventType
     }
 
-    public class SPList
+    public partial class SPList
     {
         public Guid ID { get; private set; }
         public string Title { get; set; }
@@ -63,7 +63,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPListCollection : IEnumerable
+    public partial class SPListCollection : IEnumerable
     {
         private readonly SPWeb web;
         private readonly List<SPList> lists = new List<SPList>();
@@ -119,7 +119,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPField
+    public partial class SPField
     {
         private readonly SPFieldCollection fields;
 
@@ -160,7 +160,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPFieldCollection : IEnumerable
+    public partial class SPFieldCollection : IEnumerable
     {
         private readonly List<SPField> fields = new List<SPField>();
 
@@ -239,7 +239,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPListItem
+    public partial class SPListItem
     {
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
@@ -292,7 +292,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPListItemCollection : IEnumerable
+    public partial class SPListItemCollection : IEnumerable
     {
         private readonly SPList list;
         private readonly List<SPListItem> items = new List<SPListItem>();
@@ -340,7 +340,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPListItemVersion
+    public partial class SPListItemVersion
     {
         public string VersionLabel { get; private set; }
 
@@ -351,7 +351,7 @@ namespace Microsoft.SharePoint
     }
 
     /// <summary>The versions of an item, the newest first.</summary>
-    public class SPListItemVersionCollection : IEnumerable
+    public partial class SPListItemVersionCollection : IEnumerable
     {
         private readonly List<SPListItemVersion> versions = new List<SPListItemVersion>();
 

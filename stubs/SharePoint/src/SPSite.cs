@@ -8,7 +8,7 @@ using System.Web;
 
 namespace Microsoft.SharePoint
 {
-    public class SPSite : IDisposable
+    public partial class SPSite : IDisposable
     {
         public Guid ID { get; private set; }
         public string ServerRelativeUrl { get; private set; }
@@ -63,7 +63,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPWebCollection : IEnumerable<SPWeb>
+    public partial class SPWebCollection : IEnumerable<SPWeb>
     {
         private readonly List<SPWeb> webs = new List<SPWeb>();
 
@@ -105,7 +105,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPWeb : IDisposable
+    public partial class SPWeb : IDisposable
     {
         public SPSite Site { get; private set; }
         public Guid ID { get; private set; }
@@ -218,7 +218,7 @@ namespace Microsoft.SharePoint
     }
 
     /// <summary>The web's property bag.</summary>
-    public class SPPropertyBag : StringDictionary
+    public partial class SPPropertyBag : StringDictionary
     {
         public void Update()
         {

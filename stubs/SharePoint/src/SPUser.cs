@@ -5,14 +5,14 @@ using System.Collections.Generic;
 
 namespace Microsoft.SharePoint
 {
-    public abstract class SPPrincipal
+    public abstract partial class SPPrincipal
     {
         public int ID { get; protected set; }
         public string Name { get; protected set; }
         public abstract string LoginName { get; }
     }
 
-    public class SPUser : SPPrincipal
+    public partial class SPUser : SPPrincipal
     {
         private readonly SPSite site;
         private readonly string loginName;
@@ -48,7 +48,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPGroup : SPPrincipal
+    public partial class SPGroup : SPPrincipal
     {
         public SPUserCollection Users { get; private set; }
 
@@ -65,7 +65,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPUserCollection : IEnumerable
+    public partial class SPUserCollection : IEnumerable
     {
         private readonly List<SPUser> users = new List<SPUser>();
 
@@ -112,7 +112,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPGroupCollection : IEnumerable
+    public partial class SPGroupCollection : IEnumerable
     {
         private readonly List<SPGroup> groups = new List<SPGroup>();
 

@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace Microsoft.SharePoint.Workflow
 {
-    public class SPWorkflowAssociation
+    public partial class SPWorkflowAssociation
     {
         public Guid Id { get; private set; }
         public Guid BaseId { get; private set; }
@@ -26,7 +26,7 @@ namespace Microsoft.SharePoint.Workflow
         }
     }
 
-    public class SPWorkflowAssociationCollection : IEnumerable
+    public partial class SPWorkflowAssociationCollection : IEnumerable
     {
         private readonly SPList list;
         private readonly List<SPWorkflowAssociation> associations = new List<SPWorkflowAssociation>();
