@@ -76,7 +76,7 @@ namespace WBPudelkoFunctions
                         case SqlCommandExecuteMethod.ExecuteReader:
                             {
                                 SqlDataAdapter adapter = new SqlDataAdapter(Command);
-                                DataTable table = new DataTable();
+                                DataTable table = new DataTable("Table");
 
                                 adapter.Fill(table);
                                 XmlSerializer serializer = new XmlSerializer(typeof(DataTable));
