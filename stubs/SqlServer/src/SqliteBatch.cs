@@ -80,7 +80,7 @@ namespace SqlServerStandIn
                 types[i] = TypeOf(reader.GetDataTypeName(i), rows, i);
                 answer.Int(0);
                 answer.UShort(0x0001);
-                WriteTypeInfo(types[i], answer);
+                answer.Bytes(TypeInfos[(int)types[i]]);
                 answer.ByteString(reader.GetName(i));
             }
 
@@ -135,33 +135,16 @@ namespace SqlServerStandIn
             return type ?? ColumnType.Text;
         }
 
-        private static void WriteTypeInfo(ColumnType type, TdsWriter answer)
+        // TYPE_INFO of each column type, in the order of ColumnType: INTN(4), INTN(8), FLTN(8),
+        // NVARCHAR(max) with TdsWriter.Collation, XML without a schema.
+        private static readonly byte[][] TypeInfos =
         {
-            switch (type)
-            {
-                case ColumnType.Int:
-                    answer.Byte(0x26);
-                    answer.Byte(4);
-                    break;
-                case ColumnType.BigInt:
-                    answer.Byte(0x26);
-                    answer.Byte(8);
-                    break;
-                case ColumnType.Float:
-                    answer.Byte(0x6D);
-                    answer.Byte(8);
-                    break;
-                case ColumnType.Xml:
-                    answer.Byte(0xF1);
-                    answer.Byte(0);
-                    break;
-                default:
-                    answer.Byte(0xE7);
-                    answer.UShort(0xFFFF);
-                    answer.Bytes(TdsWriter.Collation);
-                    break;
-            }
-        }
+            new byte[] { 0x26, 4 },
+            new byte[] { 0x26, 8 },
+            new byte[] { 0x6D, 8 },
+            new byte[] { 0xE7, 0xFF, 0xFF, 0x09, 0x04, 0xD0, 0x00, 0x34 },
+            new byte[] { 0xF1, 0 },
+        };
 
         private static void WriteValue(ColumnType type, object value, TdsWriter answer)
         {

@@ -11,7 +11,7 @@ namespace SqlServerStandIn
         public const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttention = 0x20;
         public const ushort SelectCommand = 0xC1;
 
-        // SQL_Latin1_General_CP1_CI_AS, the collation of every text column and of the session.
+        // SQL_Latin1_General_CP1_CI_AS, the collation of the session and of every text column.
         public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
 
         private readonly MemoryStream buffer = new MemoryStream();
