@@ -9,7 +9,7 @@ namespace WorkBox.Tests.Box
     [Collection("Box service")]
     public class BoxServiceTests
     {
-        private static object Ask(string functionName, Dictionary<object, object> parameters)
+        internal static object Ask(string functionName, Dictionary<object, object> parameters)
         {
             PudelkoClient client = new PudelkoClient("IPudelko");
             try
