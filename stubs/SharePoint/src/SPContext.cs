@@ -1,7 +1,8 @@
 // Stand-in for the SharePoint host (see SPContent.cs): the request's context and elevation.
 // The current user is a sign-in stand-in: the HTTP Basic user name of the request (no password
 // check), else the request's authenticated user, else the content file's default user; inside
-// SPSecurity.RunWithElevatedPrivileges it is the system account.
+// SPSecurity.RunWithElevatedPrivileges it is the system account, but for SPContext.Current.Web,
+// which stays the request's user's.
 using System;
 using System.Text;
 using System.Web;
@@ -17,7 +18,7 @@ namespace Microsoft.SharePoint
 
         private SPContext(SPWeb web)
         {
-            Web = web;
+            Web = new SPWeb(web, RequestLoginName);
             Site = web.Site;
         }
 
@@ -52,9 +53,13 @@ namespace Microsoft.SharePoint
 
         internal static string CurrentLoginName
         {
+            get { return SPSecurity.Elevated ? SPContent.SystemAccount : RequestLoginName; }
+        }
+
+        private static string RequestLoginName
+        {
             get
             {
-                if (SPSecurity.Elevated) return SPContent.SystemAccount;
                 HttpContext http = HttpContext.Current;
                 if (http != null)
                 {

@@ -116,6 +116,21 @@ namespace Microsoft.SharePoint
         public SPListCollection Lists { get; private set; }
         public SPFolder RootFolder { get; private set; }
         public SPPropertyBag Properties { get; private set; }
+        private readonly string userLogin;
+
+        /// <summary>The same web as the request's user sees it, elevated code or not (SPContext.Current.Web).</summary>
+        internal SPWeb(SPWeb web, string userLogin)
+        {
+            Site = web.Site;
+            ID = web.ID;
+            Title = web.Title;
+            ServerRelativeUrl = web.ServerRelativeUrl;
+            Locale = web.Locale;
+            Lists = web.Lists;
+            RootFolder = web.RootFolder;
+            Properties = web.Properties;
+            this.userLogin = userLogin;
+        }
 
         internal SPWeb(SPSite site, Guid id, string title, string serverRelativeUrl, CultureInfo locale)
         {
@@ -166,7 +181,11 @@ namespace Microsoft.SharePoint
 
         public SPUser CurrentUser
         {
-            get { return SiteUsers.Find(SPContext.CurrentLoginName) ?? new SPUser(0, SPContext.CurrentLoginName, SPContext.CurrentLoginName, "", Site); }
+            get
+            {
+                string login = userLogin ?? SPContext.CurrentLoginName;
+                return SiteUsers.Find(login) ?? new SPUser(0, login, login, "", Site);
+            }
         }
 
         public SPFile GetFile(string url)

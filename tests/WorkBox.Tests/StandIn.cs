@@ -1,0 +1,55 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Reflection;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Configuration;
+using Microsoft.SharePoint;
+using Xunit;
+
+// The tests share the stand-in's one in-memory content and the box service's port.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
+namespace WorkBox.Tests
+{
+    /// <summary>
+    /// Loads the sample content into the SharePoint stand-in afresh and makes a request to the given
+    /// url the current one, as the web host would, with the given user signed in.
+    /// </summary>
+    public static class StandIn
+    {
+        public const string SampleContent = "../../../../../stubs/SharePoint/SampleContent.xml";
+
+        /// <summary>
+        /// Mono's System.Web, once started (HttpUtility starts it), serves every configuration
+        /// section from a web application's configuration; the tests are no web application, so the
+        /// process keeps reading the test's App.config, for the box service's host and client too.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void KeepAppConfig()
+        {
+            FieldInfo system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            ConfigurationManager.GetSection("appSettings");
+            object appConfig = system.GetValue(null);
+            typeof(WebConfigurationManager).GetMethod("Init", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            system.SetValue(null, appConfig);
+        }
+
+        public static void Request(string url, string user = "alice")
+        {
+            SPContent.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SampleContent));
+            Uri uri = new Uri(url);
+            HttpContext.Current = new HttpContext(new HttpRequest("", uri.GetLeftPart(UriPartial.Path), uri.Query.TrimStart('?')), new HttpResponse(new StringWriter()));
+            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity(user), new string[0]);
+        }
+    }
+}
