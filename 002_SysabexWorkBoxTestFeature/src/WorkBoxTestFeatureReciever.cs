@@ -22,12 +22,13 @@ namespace Sysabex.WorkBoxTest.Feature
 #pragma warning disable 1591
         public override void FeatureActivated(SPFeatureReceiverProperties properties)
         {
+            WBWebConfigManager.WriteWebConfig();
         }
 #pragma warning restore 1591
 
         public override void FeatureDeactivating(SPFeatureReceiverProperties properties)
         {
- 
+            WBWebConfigManager.ClearWebConfig();
         }
 
         public override void FeatureUninstalling(SPFeatureReceiverProperties properties)
