@@ -182,7 +182,7 @@ namespace Sysabex.WorkBoxTest.Pages
                 for (int i = 0; i < ChoosenAction.Fields.Count; i++)
                 {
                     Sysabex.WorkBox.Common.Action.Field field = ChoosenAction.Fields[i];
-                    WBVariableTypeHelper wbvType = WBVariableTypeHelper.ParseFromXaml(field.FieldType.ToLower());
+                    WBVariableType wbvType = WBVariableTypeHelper.ParseFromXaml(field.FieldType.ToLower());
 
                     WBFieldControl WBFieldControl1 = new WBFieldControl();
                     fields.Add(WBFieldControl1);
@@ -321,7 +321,7 @@ namespace Sysabex.WorkBoxTest.Pages
                         for (int i = 0; i < ChoosenAction.Fields.Count; i++)
                         {
                             Sysabex.WorkBox.Common.Action.Field field = ChoosenAction.Fields[i];
-                            WBVariableTypeHelper wbvType = WBVariableTypeHelper.ParseFromXaml(field.FieldType.ToLower());
+                            WBVariableType wbvType = WBVariableTypeHelper.ParseFromXaml(field.FieldType.ToLower());
                             // fields[i] must line up with ChoosenAction.Fields[i]. This holds
                             // because Page_Load builds the controls from the same definition in
                             // the same order.

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Sysabex.WorkBox.Common
 {
@@ -18,6 +19,26 @@ namespace Sysabex.WorkBox.Common
 
     public class WBVariableTypeHelper
     {
+        /// <summary>The date format of the change-state page's fields.</summary>
+        public const string DateTimeFormat = "yyyy-MM-dd HH:mm";
+
+        /// <summary>The pattern shown in a date field whose value is not a date.</summary>
+        public const string DateTimeFormatChangeStateExample = "YYYY-MM-DD HH:MM";
+
+        /// <summary>
+        /// Reads a date in DateTimeFormat, or else as the current culture writes dates.
+        /// </summary>
+        public static bool DateTimeFromString(string text, out DateTime dateTime)
+        {
+            return DateTime.TryParseExact(text, DateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out dateTime)
+                || DateTime.TryParse(text, out dateTime);
+        }
+
+        public static string DateTimeToString(DateTime dateTime)
+        {
+            return dateTime.ToString(DateTimeFormat, CultureInfo.InvariantCulture);
+        }
+
         /// <summary>
         /// Reads a type name as the designer and the state files write it, in any case: the own
         /// names (Text, Math, ...) and the designer's value types (String, Int, Double, Bool,

@@ -143,6 +143,7 @@ namespace Microsoft.SharePoint
                 LoadFolder(listNode, list.RootFolder);
                 web.Lists.Add(list);
             }
+            LoadWorkflowContent(webNode, web);
             return web;
         }
 

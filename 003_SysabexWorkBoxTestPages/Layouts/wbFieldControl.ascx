@@ -1,0 +1,1 @@
+<%@ Control Language="C#" Inherits="Sysabex.WorkBoxTest.Pages.WBFieldControl, Sysabex.WorkBoxTest.Pages" %>

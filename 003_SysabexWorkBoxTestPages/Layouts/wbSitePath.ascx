@@ -1,0 +1,1 @@
+<%@ Control Language="C#" Inherits="Sysabex.WorkBoxTest.Pages.WBSitePath, Sysabex.WorkBoxTest.Pages" %>
