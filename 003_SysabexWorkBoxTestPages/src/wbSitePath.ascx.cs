@@ -16,7 +16,7 @@ namespace Sysabex.WorkBoxTest.Pages
     /// Breadcrumb control. Paths are added current page first and then each parent, and Render
     /// shows them in reverse, root first.
     /// </summary>
-    public sealed class WBSitePath : System.Web.UI.UserControl
+    public class WBSitePath : System.Web.UI.UserControl
     {
         public class WBSiteElement
         {
