@@ -35,16 +35,12 @@ namespace System.Web.UI.SilverlightControls
             Param(writer, "splashscreensource", SplashScreenSource);
             Param(writer, "background", PluginBackground.A == 0 ? "Transparent" : ColorTranslator.ToHtml(PluginBackground));
             Param(writer, "windowless", Windowless ? "true" : "false");
-            Param(writer, "autoUpgrade", "true");
         }
 
         private static void Param(HtmlTextWriter writer, string name, string value)
         {
             if (string.IsNullOrEmpty(value)) return;
-            writer.AddAttribute(HtmlTextWriterAttribute.Name, name);
-            writer.AddAttribute(HtmlTextWriterAttribute.Value, value);
-            writer.RenderBeginTag(HtmlTextWriterTag.Param);
-            writer.RenderEndTag();
+            writer.Write("<param name=\"" + name + "\" value=\"" + HttpUtility.HtmlAttributeEncode(value) + "\" />");
         }
     }
 }
