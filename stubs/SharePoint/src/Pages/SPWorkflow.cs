@@ -4,6 +4,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+// The tests read what an instance has received.
+[assembly: InternalsVisibleTo("WorkBox.Tests")]
 
 namespace Microsoft.SharePoint.Workflow
 {
