@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Security.Principal;
 using System.Web;
@@ -57,8 +58,9 @@ namespace WorkBox.Tests.Pages
         {
             try
             {
-                page.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                    .Invoke(page, new[] { sender ?? page, e ?? EventArgs.Empty });
+                MethodInfo handler = page.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                object[] args = { sender ?? page, e ?? EventArgs.Empty };
+                handler.Invoke(page, args.Skip(2 - handler.GetParameters().Length).ToArray());
             }
             catch (TargetInvocationException ex) when (!(ex.InnerException is System.Threading.ThreadAbortException))
             {
