@@ -1,6 +1,6 @@
+using System;
 using System.Xml.Serialization;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Administration;
 using System.Collections.Generic;
 namespace Sysabex.SharePointColumnProtector.Business
 {

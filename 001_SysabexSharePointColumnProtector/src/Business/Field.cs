@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Navigation;
 
 namespace Sysabex.SharePointColumnProtector.Business
 {

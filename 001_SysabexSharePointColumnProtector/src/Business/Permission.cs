@@ -1,7 +1,6 @@
 using System.Web;
 using System.Xml.Serialization;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Navigation;
 using System.Collections.Generic;
 namespace Sysabex.SharePointColumnProtector.Business
 {

@@ -13,6 +13,11 @@ namespace Sysabex.SharePointColumnProtector.Business
 		/// <summary>
 		/// uses <see cref="P:Microsoft.SharePoint.SPListItem.Roles"/> for edit permission
 		/// </summary>
-		Edit = 1
+		Edit = 1,
+
+		/// <summary>
+		/// uses <see cref="P:Microsoft.SharePoint.SPListItem.Roles"/> for display or edit permission
+		/// </summary>
+		All = 2
 	}
 }

@@ -1,7 +1,6 @@
 using Microsoft.SharePoint.Workflow;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
-using Microsoft.SharePoint.Administration;
 using System.Collections.Generic;
 using System;
 using System.Xml;

@@ -1,6 +1,5 @@
 using Sysabex.SharePointColumnProtector.Business;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Navigation;
 using Microsoft.SharePoint.WebControls;
 using System;
 using System.Web.UI;

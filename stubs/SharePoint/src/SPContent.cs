@@ -143,6 +143,7 @@ namespace Microsoft.SharePoint
                 LoadFolder(listNode, list.RootFolder);
                 web.Lists.Add(list);
             }
+            LoadColumnProtectorContent(webNode, web);
             return web;
         }
 
