@@ -166,8 +166,9 @@ namespace Sysabex.SharePointColumnProtector.Business
 			// or Update throws, the flag stays set on this web.
 			web.AllowUnsafeUpdates = true;
 			SPFolder folder = web.GetFolder(this.Folder.UniqueId);
-			// The stream is passed at the position where serialization stopped; true overwrites an
+			// The stream is passed from its start (serialization left it at the end); true overwrites an
 			// existing configuration file of the same name.
+			stream.Position = 0;
 			folder.Files.Add(ContentTypeConfigurationFilename, (Stream)stream, true);
 			folder.Update();
 			web.AllowUnsafeUpdates = false;

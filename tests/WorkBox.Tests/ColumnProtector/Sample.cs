@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Security.Principal;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.WebControls;
+using Sysabex.SharePointColumnProtector.Pages;
+
+namespace WorkBox.Tests.ColumnProtector
+{
+    /// <summary>The sample content's list Orders, and requests to it made by one user.</summary>
+    internal static class Sample
+    {
+        public const string Orders = "66666666-6666-6666-6666-666666666666";
+        public const string Purchase = "0x0100A1B2C3D4E5F60718293A4B5C6D7E8F90";
+        public const string Training = "0x0100B1C2D3E4F5061728394A5B6C7D8E9FA0";
+        public const string Layouts = "http://localhost/_layouts/Sysabex.SharePointColumnProtector/";
+
+        /// <summary>Fresh sample content, no cached configuration, and a request by the user.</summary>
+        public static SPList Start(string user, string url, string query)
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "WorkBox.slnx"))) dir = Path.GetDirectoryName(dir);
+            SPContent.Load(Path.Combine(dir, "stubs/SharePoint/SampleContent.xml"));
+            // what ASP.NET's host would set: pages read their configuration from the application's folder
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            HttpRuntime.Cache.Remove("ContentTypeConfigurationCacheKeyOrders");
+            return As(user, url, query);
+        }
+
+        public static SPList As(string user, string url, string query)
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", url, query), new HttpResponse(new StringWriter()));
+            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity(user), new string[0]);
+            return SPContext.Current.Web.Lists[new Guid(Orders)];
+        }
+
+        /// <summary>Gives the page the current request, as ASP.NET does when it starts processing it.</summary>
+        public static void Attach(Page page)
+        {
+            typeof(Page).GetField("_context", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, HttpContext.Current);
+            typeof(Page).GetField("_request", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, HttpContext.Current.Request);
+        }
+
+        public static string ConfigurationFile(SPList list)
+        {
+            return System.Text.Encoding.UTF8.GetString(list.ParentWeb.GetFile("Lists/Orders/ContentTypeCollection.xml").OpenBinary());
+        }
+    }
+
+    /// <summary>The admin page with the controls its markup declares.</summary>
+    internal class AdminPage : Admin
+    {
+        public AdminPage()
+        {
+            litPageTopTitle = new EncodedLiteral();
+            litPageTitle = new EncodedLiteral();
+            litPageShortDesc = new EncodedLiteral();
+            litPageSectionTitle = new EncodedLiteral();
+            litPageDesc = new EncodedLiteral();
+            sgvContentTypeList = new SPGridView { AutoGenerateColumns = false };
+            sgvContentTypeList.Columns.Add(new BoundField { DataField = "Name" });
+            sgvContentTypeList.Columns.Add(new BoundField { DataField = "AvailableDesc" });
+            lbnTurnOnAll = new LinkButton();
+            lbnTurnOffAll = new LinkButton();
+            BtnResetSettings = new Button();
+            Sample.Attach(this);
+            OnInit(EventArgs.Empty);
+        }
+
+        public SPGridView Grid { get { return sgvContentTypeList; } }
+        public LinkButton TurnOnAll { get { return lbnTurnOnAll; } }
+        public void Load() { Page_Load(this, EventArgs.Empty); }
+        public void PreRender() { OnPreRender(EventArgs.Empty); }
+        public void Reset() { BtnResetSettings_Click(this, EventArgs.Empty); }
+
+        public void Switch(string contentTypeId, string caption)
+        {
+            sgvContentTypeList_OnRowCommand(this, new GridViewCommandEventArgs(new LinkButton { Text = caption },
+                new CommandEventArgs("SwitchPermissions", contentTypeId)));
+        }
+    }
+}
