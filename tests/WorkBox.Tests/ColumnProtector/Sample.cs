@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Security.Principal;
@@ -7,6 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
+using Sysabex.SharePointColumnProtector.Business;
 using Sysabex.SharePointColumnProtector.Pages;
 
 namespace WorkBox.Tests.ColumnProtector
@@ -46,6 +48,26 @@ namespace WorkBox.Tests.ColumnProtector
             typeof(Page).GetField("_request", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, HttpContext.Current.Request);
         }
 
+        /// <summary>As alice: protection on, Purchase available, and its rules for the given columns set.</summary>
+        public static SPList Protect(params string[] titleEditDisplayDeny)
+        {
+            SPList list = Start("alice", Layouts + "admin.aspx", "List=" + Orders);
+            ContentTypeManager manager = new ContentTypeManager(list.ParentWeb, list.ID);
+            manager.LoadConfiguration();
+            manager.UpdateAvailablity(Purchase, true);
+            manager.Enabled = true;
+            List<ColumnPermission> rules = manager.Get(Purchase);
+            for (int i = 0; i < titleEditDisplayDeny.Length; i += 4)
+            {
+                ColumnPermission rule = rules.Find(r => r.Title == titleEditDisplayDeny[i]);
+                rule.EditCommaSeparatedAccounts = titleEditDisplayDeny[i + 1];
+                rule.DisplayCommaSeparatedAccounts = titleEditDisplayDeny[i + 2];
+                rule.DenyCommaSeparatedAccounts = titleEditDisplayDeny[i + 3];
+            }
+            manager.Update(rules, Purchase);
+            return list;
+        }
+
         public static string ConfigurationFile(SPList list)
         {
             return System.Text.Encoding.UTF8.GetString(list.ParentWeb.GetFile("Lists/Orders/ContentTypeCollection.xml").OpenBinary());
@@ -82,6 +104,44 @@ namespace WorkBox.Tests.ColumnProtector
         {
             sgvContentTypeList_OnRowCommand(this, new GridViewCommandEventArgs(new LinkButton { Text = caption },
                 new CommandEventArgs("SwitchPermissions", contentTypeId)));
+        }
+    }
+
+    /// <summary>The content type page with the controls its markup declares.</summary>
+    internal class ColumnsPage : ContentTypePage
+    {
+        public ColumnsPage()
+        {
+            litContentTypeName = new EncodedLiteral();
+            rptColumns = new Repeater { ItemTemplate = new Row() };
+            Sample.Attach(this);
+            OnInit(EventArgs.Empty);
+        }
+
+        public Repeater Columns { get { return rptColumns; } }
+        public void Load() { Page_Load(this, EventArgs.Empty); }
+        public void Save() { BtnSave_Click(this, EventArgs.Empty); }
+
+        private class Row : ITemplate
+        {
+            public void InstantiateIn(Control container)
+            {
+                HiddenField id = new HiddenField { ID = "hfFieldId" };
+                id.DataBinding += (s, e) => id.Value = Item(id).Id.ToString();
+                container.Controls.Add(id);
+                foreach (string name in new[] { "tbEdit", "tbDisplay", "tbDeny" })
+                {
+                    TextBox box = new TextBox { ID = name };
+                    box.DataBinding += (s, e) => box.Text = name == "tbEdit" ? Item(box).EditCommaSeparatedAccounts
+                        : name == "tbDisplay" ? Item(box).DisplayCommaSeparatedAccounts : Item(box).DenyCommaSeparatedAccounts;
+                    container.Controls.Add(box);
+                }
+            }
+
+            private static ColumnPermission Item(Control control)
+            {
+                return (ColumnPermission)((RepeaterItem)control.NamingContainer).DataItem;
+            }
         }
     }
 }

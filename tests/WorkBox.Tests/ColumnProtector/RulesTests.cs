@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Web;
+using System.Web.UI;
+using Microsoft.SharePoint;
+using Sysabex.SharePointColumnProtector.Business;
+using Sysabex.SharePointColumnProtector.WebControls;
+using Xunit;
+
+namespace WorkBox.Tests.ColumnProtector
+{
+    /// <summary>The rules the form and view controls rest on, called as the controls call them.</summary>
+    [Collection("SharePoint content")]
+    public class RulesTests
+    {
+        private const string ItemForm = "http://localhost/Lists/Orders/DispForm.aspx";
+
+        private static ContentTypeManager ManagerFor(string user)
+        {
+            Sample.As(user, ItemForm, "List=" + Sample.Orders + "&ID=1");
+            SPContext context = SPContext.Current;
+            return new ContentTypeManager(context.Web, context.ListId, Sample.Purchase);
+        }
+
+        private static SPField Field(string internalName)
+        {
+            return SPContext.Current.List.Fields.GetFieldByInternalName(internalName);
+        }
+
+        [Fact]
+        public void ManagerGrantsByLoginAndGroupAndBlocksViews()
+        {
+            Sample.Protect("Amount", "carol", "Approvers", "", "Supplier", "Owners,Members,Approvers", "", "Members");
+            ContentTypeManager carol = ManagerFor("carol");
+            SPUser user = SPContext.Current.Web.CurrentUser;
+            Assert.True(carol.Edit(Field("Amount"), user));
+            Assert.False(carol.Display(Field("Amount"), user));
+            Assert.True(carol.Deny(Field("Supplier"), user));
+            Assert.False(carol.ViewDisallowed(SPContext.Current.List.Views[0], user, false));
+
+            ContentTypeManager bob = ManagerFor("bob");
+            user = SPContext.Current.Web.CurrentUser;
+            Assert.True(bob.Display(Field("Amount"), user));
+            Assert.False(bob.Edit(Field("Amount"), user));
+            Assert.True(bob.ViewDisallowed(SPContext.Current.List.Views[0], user, true));
+
+            ContentTypeManager alice = ManagerFor("alice");
+            Assert.False(alice.Deny(Field("Supplier"), SPContext.Current.Web.CurrentUser));
+        }
+
+        [Fact]
+        public void FieldMissingFromTheConfigurationIsNeitherShownNorEditable()
+        {
+            Sample.Protect();
+            ContentTypeManager carol = ManagerFor("carol");
+            SPUser user = SPContext.Current.Web.CurrentUser;
+            Assert.False(carol.Display(Field("Course"), user));
+            Assert.False(carol.Edit(Field("Course"), user));
+            Assert.False(carol.Deny(Field("Course"), user));
+        }
+
+        [Fact]
+        public void SynchronizeRemovesStaleContentTypesThenAddsNewOnes()
+        {
+            SPList list = Sample.Protect();
+            string stale = Sample.ConfigurationFile(list).Replace(Sample.Training, "0x0100DEAD");
+            list.RootFolder.Files.Add("ContentTypeCollection.xml", Encoding.UTF8.GetBytes(stale), true);
+            HttpRuntime.Cache.Remove("ContentTypeConfigurationCacheKeyOrders");
+            ContentTypeManager manager = new ContentTypeManager(list.ParentWeb, list.ID);
+            manager.LoadConfiguration();
+
+            manager.Synchronize();
+            Assert.DoesNotContain("0x0100DEAD", Sample.ConfigurationFile(list));
+            Assert.DoesNotContain(Sample.Training, Sample.ConfigurationFile(list));
+            manager.Synchronize();
+            Assert.Contains(Sample.Training, Sample.ConfigurationFile(list));
+        }
+
+        [Fact]
+        public void WorkflowStateAllowsAndDisallowsFields()
+        {
+            SPList list = Sample.Start("carol", ItemForm, "List=" + Sample.Orders + "&ID=1");
+            WBFieldPermissions carol = new WBFieldPermissions(list.GetItemById(1));
+            Assert.False(carol.IsListFieldDisplayAllowed("Amount"));
+            Assert.False(carol.IsListFieldEditAllowed("Amount"));
+            Assert.True(carol.IsListFieldEditAllowed("Title"));
+
+            list = Sample.As("bob", ItemForm, "List=" + Sample.Orders + "&ID=1");
+            WBFieldPermissions bob = new WBFieldPermissions(list.GetItemById(1));
+            Assert.True(bob.IsListFieldDisplayAllowed("Amount"));
+            Assert.True(bob.IsListFieldEditAllowed("Amount"));
+            Assert.False(new WBFieldPermissions(list.GetItemById(2)).IsWorkBox);
+        }
+
+        [Fact]
+        public void CreatedModifiedInfoIsHiddenWithoutDisplayRightsOnCreated()
+        {
+            Sample.Protect("Created / Modified information", "", "Owners", "");
+            Assert.DoesNotContain("Created at", Render("carol"));
+            Assert.Contains("Created at", Render("alice"));
+        }
+
+        private static string Render(string user)
+        {
+            Sample.As(user, ItemForm, "List=" + Sample.Orders + "&ID=1");
+            Page page = new Page();
+            page.Controls.Add(new DPCreatedModifiedInfo());
+            page.ProcessRequest(HttpContext.Current);
+            StringWriter output = new StringWriter();
+            page.RenderControl(new HtmlTextWriter(output));
+            return output.ToString();
+        }
+    }
+}
