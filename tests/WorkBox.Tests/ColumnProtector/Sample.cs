@@ -10,6 +10,7 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
 using Sysabex.SharePointColumnProtector.Business;
 using Sysabex.SharePointColumnProtector.Pages;
+using Xunit;
 
 namespace WorkBox.Tests.ColumnProtector
 {
@@ -21,15 +22,19 @@ namespace WorkBox.Tests.ColumnProtector
         public const string Training = "0x0100B1C2D3E4F5061728394A5B6C7D8E9FA0";
         public const string Layouts = "http://localhost/_layouts/Sysabex.SharePointColumnProtector/";
 
+        /// <summary>What ASP.NET's host sets up: the application's folder, where pages read their configuration.</summary>
+        static Sample()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
         /// <summary>Fresh sample content, no cached configuration, and a request by the user.</summary>
         public static SPList Start(string user, string url, string query)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "WorkBox.slnx"))) dir = Path.GetDirectoryName(dir);
             SPContent.Load(Path.Combine(dir, "stubs/SharePoint/SampleContent.xml"));
-            // what ASP.NET's host would set: pages read their configuration from the application's folder
-            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
             HttpRuntime.Cache.Remove("ContentTypeConfigurationCacheKeyOrders");
             return As(user, url, query);
         }
@@ -72,6 +77,16 @@ namespace WorkBox.Tests.ColumnProtector
         {
             return System.Text.Encoding.UTF8.GetString(list.ParentWeb.GetFile("Lists/Orders/ContentTypeCollection.xml").OpenBinary());
         }
+    }
+
+    /// <summary>
+    /// Tests on the stand-in's content, which is one per process. They run after the parallel ones:
+    /// once System.Web has started it reads every configuration section of the process from web.config
+    /// files, which the box service's WCF configuration then no longer comes from.
+    /// </summary>
+    [CollectionDefinition("SharePoint content", DisableParallelization = true)]
+    public class SharePointContentCollection
+    {
     }
 
     /// <summary>The admin page with the controls its markup declares.</summary>
