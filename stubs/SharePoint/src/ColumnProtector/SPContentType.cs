@@ -96,12 +96,10 @@ namespace Microsoft.SharePoint
     public partial class SPFieldLink
     {
         public Guid Id { get; private set; }
-        public string Name { get; private set; }
 
         public SPFieldLink(SPField field)
         {
             Id = field.Id;
-            Name = field.InternalName;
         }
     }
 

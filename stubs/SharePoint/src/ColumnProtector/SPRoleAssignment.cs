@@ -53,11 +53,6 @@ namespace Microsoft.SharePoint
             assignments.Add(assignment);
         }
 
-        public int Count
-        {
-            get { return assignments.Count; }
-        }
-
         /// <summary>The rights the assignments give the user with this login name.</summary>
         internal SPBasePermissions PermissionsOf(string loginName)
         {

@@ -32,11 +32,6 @@ namespace Microsoft.SharePoint
             this.names = new List<string>(names);
         }
 
-        public int Count
-        {
-            get { return names.Count; }
-        }
-
         public IEnumerator GetEnumerator()
         {
             return names.GetEnumerator();
@@ -50,11 +45,6 @@ namespace Microsoft.SharePoint
         internal void Add(SPView view)
         {
             views.Add(view);
-        }
-
-        public int Count
-        {
-            get { return views.Count; }
         }
 
         public SPView this[int index]
