@@ -144,6 +144,7 @@ namespace Microsoft.SharePoint
                 web.Lists.Add(list);
             }
             LoadWorkflowContent(webNode, web);
+            LoadColumnProtectorContent(webNode, web);
             return web;
         }
 

@@ -129,6 +129,7 @@ namespace Microsoft.SharePoint
             Lists = web.Lists;
             RootFolder = web.RootFolder;
             Properties = web.Properties;
+            features = web.Features;
             this.userLogin = userLogin;
         }
 

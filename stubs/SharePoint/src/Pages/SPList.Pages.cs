@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
-using Microsoft.SharePoint.Workflow;
 
 namespace Microsoft.SharePoint
 {
@@ -14,12 +13,6 @@ namespace Microsoft.SharePoint
         GenericList = 100,
         Tasks = 107,
         NoCodeWorkflows = 117
-    }
-
-    [Flags]
-    public enum SPBasePermissions : ulong
-    {
-        ManageLists = 0x800
     }
 
     public enum PAGETYPE
@@ -155,32 +148,16 @@ namespace Microsoft.SharePoint
 
     public partial class SPListItem
     {
-        private readonly SPWorkflowCollection workflows = new SPWorkflowCollection();
+        private readonly Workflow.SPWorkflowCollection workflows = new Workflow.SPWorkflowCollection();
+
+        public Workflow.SPWorkflowCollection Workflows
+        {
+            get { return workflows; }
+        }
 
         public SPFieldCollection Fields
         {
             get { return ParentList.Fields; }
-        }
-
-        public SPContentType ContentType
-        {
-            get { return new SPContentType(ParentList.Fields); }
-        }
-
-        public SPWorkflowCollection Workflows
-        {
-            get { return workflows; }
-        }
-    }
-
-    /// <summary>An item's content type: here the list's fields.</summary>
-    public partial class SPContentType
-    {
-        public SPFieldCollection Fields { get; private set; }
-
-        internal SPContentType(SPFieldCollection fields)
-        {
-            Fields = fields;
         }
     }
 

@@ -36,8 +36,23 @@ namespace Microsoft.SharePoint.WebControls
     /// <summary>One field of one item of a list of the context web.</summary>
     public abstract partial class FormComponent : WebControl
     {
-        public SPControlMode ControlMode { get; set; }
-        public Guid ListId { get; set; }
+        private SPControlMode? controlMode;
+        private Guid listId;
+
+        /// <summary>As set, else the mode of the context's form.</summary>
+        public SPControlMode ControlMode
+        {
+            get { return controlMode ?? SPContext.Current.FormContext.FormMode; }
+            set { controlMode = value; }
+        }
+
+        /// <summary>As set, else the context's list.</summary>
+        public Guid ListId
+        {
+            get { return listId != Guid.Empty ? listId : SPContext.Current.ListId; }
+            set { listId = value; }
+        }
+
         public int ItemId { get; set; }
         public string FieldName { get; set; }
 
