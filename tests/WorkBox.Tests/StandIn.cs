@@ -22,13 +22,11 @@ namespace System.Runtime.CompilerServices
 namespace WorkBox.Tests
 {
     /// <summary>
-    /// Loads the sample content into the SharePoint stand-in afresh and makes a request to the given
-    /// url the current one, as the web host would, with the given user signed in.
+    /// The SharePoint stand-in's sample content, loaded afresh, and requests to it as the web host
+    /// makes them, with a user signed in.
     /// </summary>
     public static class StandIn
     {
-        public const string SampleContent = "../../../../../stubs/SharePoint/SampleContent.xml";
-
         /// <summary>
         /// Mono's System.Web, once started (HttpUtility starts it), serves every configuration
         /// section from a web application's configuration; the tests are no web application, so the
@@ -37,6 +35,9 @@ namespace WorkBox.Tests
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void KeepAppConfig()
         {
+            // the application's folder, where pages read their web configuration
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
             FieldInfo system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
             ConfigurationManager.GetSection("appSettings");
             object appConfig = system.GetValue(null);
@@ -44,9 +45,13 @@ namespace WorkBox.Tests
             system.SetValue(null, appConfig);
         }
 
+        public static void Load()
+        {
+            SPContent.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SampleContent.xml"));
+        }
+
         public static void Request(string url, string user = "alice")
         {
-            SPContent.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SampleContent));
             Uri uri = new Uri(url);
             HttpContext.Current = new HttpContext(new HttpRequest("", uri.GetLeftPart(UriPartial.Path), uri.Query.TrimStart('?')), new HttpResponse(new StringWriter()));
             HttpContext.Current.User = new GenericPrincipal(new GenericIdentity(user), new string[0]);

@@ -5,7 +5,6 @@ using Xunit;
 
 namespace WorkBox.Tests.ColumnProtector
 {
-    [Collection("SharePoint content")]
     public class AdminPageTests
     {
         private static AdminPage Open(string user)

@@ -7,7 +7,6 @@ using Xunit;
 
 namespace WorkBox.Tests.ColumnProtector
 {
-    [Collection("SharePoint content")]
     public class ContentTypePageTests
     {
         [Fact]

@@ -11,7 +11,6 @@ using Xunit;
 namespace WorkBox.Tests.ColumnProtector
 {
     /// <summary>The rules the form and view controls rest on, called as the controls call them.</summary>
-    [Collection("SharePoint content")]
     public class RulesTests
     {
         private const string ItemForm = "http://localhost/Lists/Orders/DispForm.aspx";

@@ -22,27 +22,17 @@ namespace WorkBox.Tests.ColumnProtector
         public const string Training = "0x0100B1C2D3E4F5061728394A5B6C7D8E9FA0";
         public const string Layouts = "http://localhost/_layouts/Sysabex.SharePointColumnProtector/";
 
-        /// <summary>What ASP.NET's host sets up: the application's folder, where pages read their configuration.</summary>
-        static Sample()
-        {
-            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
-        }
-
         /// <summary>Fresh sample content, no cached configuration, and a request by the user.</summary>
         public static SPList Start(string user, string url, string query)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "WorkBox.slnx"))) dir = Path.GetDirectoryName(dir);
-            SPContent.Load(Path.Combine(dir, "stubs/SharePoint/SampleContent.xml"));
+            StandIn.Load();
             HttpRuntime.Cache.Remove("ContentTypeConfigurationCacheKeyOrders");
             return As(user, url, query);
         }
 
         public static SPList As(string user, string url, string query)
         {
-            HttpContext.Current = new HttpContext(new HttpRequest("", url, query), new HttpResponse(new StringWriter()));
-            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity(user), new string[0]);
+            StandIn.Request(url + "?" + query, user);
             return SPContext.Current.Web.Lists[new Guid(Orders)];
         }
 
@@ -77,16 +67,6 @@ namespace WorkBox.Tests.ColumnProtector
         {
             return System.Text.Encoding.UTF8.GetString(list.ParentWeb.GetFile("Lists/Orders/ContentTypeCollection.xml").OpenBinary());
         }
-    }
-
-    /// <summary>
-    /// Tests on the stand-in's content, which is one per process. They run after the parallel ones:
-    /// once System.Web has started it reads every configuration section of the process from web.config
-    /// files, which the box service's WCF configuration then no longer comes from.
-    /// </summary>
-    [CollectionDefinition("SharePoint content", DisableParallelization = true)]
-    public class SharePointContentCollection
-    {
     }
 
     /// <summary>The admin page with the controls its markup declares.</summary>

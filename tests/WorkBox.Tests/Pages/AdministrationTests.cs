@@ -7,14 +7,13 @@ using static WorkBox.Tests.Pages.PageRequest;
 
 namespace WorkBox.Tests.Pages
 {
-    [Collection("SharePoint content")]
     public class AdministrationTests
     {
         const string AdminUrl = "/_layouts/WorkBoxTestAdministration.aspx?list=" + ListId;
 
         public AdministrationTests()
         {
-            Load();
+            StandIn.Load();
         }
 
         [Fact]

@@ -10,11 +10,6 @@ using Xunit;
 
 namespace WorkBox.Tests.Pages
 {
-    [CollectionDefinition("SharePoint content", DisableParallelization = true)]
-    public class SharePointContentCollection
-    {
-    }
-
     // A request to a page on the stand-in's sample content (reloaded for each test): the page
     // class with the controls its markup declares, as ASP.NET would give them to it.
     public static class PageRequest
@@ -22,20 +17,10 @@ namespace WorkBox.Tests.Pages
         public const string ListId = "33333333-3333-3333-3333-333333333333";
         public const string InstanceId = "66666666-6666-6666-6666-666666666666";
 
-        public static void Load()
-        {
-            // the application paths of a hosted site, which Mono's web configuration reads
-            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
-            SPContent.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SampleContent.xml"));
-        }
-
         public static T Open<T>(string user, string url) where T : Control, new()
         {
             T page = new T();
-            Uri uri = new Uri("http://localhost" + url);
-            HttpContext.Current = new HttpContext(new HttpRequest("", uri.GetLeftPart(UriPartial.Path), uri.Query.TrimStart('?')), new HttpResponse(new StringWriter()));
-            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity(user), new string[0]);
+            StandIn.Request("http://localhost" + url, user);
             // as ASP.NET does before it runs a page (Mono's internal Page.SetContext)
             typeof(Page).GetMethod("SetContext", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page as Page ?? new Page(), new object[] { HttpContext.Current });
             for (Type type = typeof(T); type != typeof(Control); type = type.BaseType)

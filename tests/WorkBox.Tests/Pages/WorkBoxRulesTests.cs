@@ -9,7 +9,6 @@ using static WorkBox.Tests.Pages.PageRequest;
 
 namespace WorkBox.Tests.Pages
 {
-    [Collection("SharePoint content")]
     public class WorkBoxRulesTests
     {
         const string State = "<State><StateName>S</StateName><Actions>"
@@ -20,7 +19,7 @@ namespace WorkBox.Tests.Pages
 
         public WorkBoxRulesTests()
         {
-            Load();
+            StandIn.Load();
         }
 
         [Fact]

@@ -11,14 +11,13 @@ using static WorkBox.Tests.Pages.PageRequest;
 
 namespace WorkBox.Tests.Pages
 {
-    [Collection("SharePoint content")]
     public class WorkflowPagesTests
     {
         const string ChangeStateUrl = "/_layouts/WorkBoxChangeState.aspx?itemID=1&listID=" + ListId + "&workflowID=" + InstanceId + "&activity=";
 
         public WorkflowPagesTests()
         {
-            Load();
+            StandIn.Load();
         }
 
         static TextBox[] Inputs(Control control)

@@ -15,6 +15,7 @@ namespace WorkBox.Tests.WebService
 
         public ConverterTests()
         {
+            StandIn.Load();
             StandIn.Request("http://127.0.0.1:8080/_layouts/Service1.asmx");
             RulesConverter converter = new RulesConverter("WBApproval", "Approval", SPContext.Current.Web.Lists[new Guid(Service1Tests.ListId)]);
             xoml = converter.convert(Service1Tests.DesignerDocument);

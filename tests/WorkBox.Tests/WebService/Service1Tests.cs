@@ -21,6 +21,7 @@ namespace WorkBox.Tests.WebService
 
         public Service1Tests()
         {
+            StandIn.Load();
             StandIn.Request("http://127.0.0.1:8080/_layouts/Service1.asmx");
             service = new Service1();
         }
