@@ -2,11 +2,10 @@
 // reads. Per web its activated features; per list SharePoint's fixed ids of the built-in fields
 // the project names by id, the content types (ID, Name, Fields = internal names), the role
 // assignments (Member = user login or group name, Permissions = SPBasePermissions names), the
-// views and the items' running workflows (Item/Workflow@InstanceId).
+// views.
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Microsoft.SharePoint.Workflow;
 
 namespace Microsoft.SharePoint
 {
@@ -52,14 +51,6 @@ namespace Microsoft.SharePoint
                 foreach (XmlElement node in listNode.SelectNodes("View"))
                 {
                     list.Views.Add(new SPView(new Guid(node.GetAttribute("ID")), node.GetAttribute("Title"), Attr(node, "Type", "HTML"), Names(node.GetAttribute("Fields"))));
-                }
-                foreach (XmlElement itemNode in listNode.SelectNodes("Item"))
-                {
-                    SPListItem item = list.GetItemById(int.Parse(itemNode.GetAttribute("ID")));
-                    foreach (XmlElement node in itemNode.SelectNodes("Workflow"))
-                    {
-                        item.Workflows.Add(new SPWorkflow(new Guid(node.GetAttribute("InstanceId"))));
-                    }
                 }
             }
         }

@@ -23,7 +23,6 @@ namespace Microsoft.SharePoint
     public partial class SPList
     {
         internal SPListTemplateType baseTemplate = SPListTemplateType.GenericList;
-        private readonly List<string> listManagers = new List<string>();
 
         public string Description { get; set; }
 
@@ -42,23 +41,13 @@ namespace Microsoft.SharePoint
             get { return new SPFormCollection(this); }
         }
 
-        /// <summary>The logins and groups (content: the list's ManageLists attribute) that hold
-        /// ManageLists besides the system account.</summary>
-        internal List<string> ListManagers
-        {
-            get { return listManagers; }
-        }
-
         /// <summary>Throws UnauthorizedAccessException when the current user lacks the rights.</summary>
         public void CheckPermissions(SPBasePermissions permissions)
         {
-            SPUser user = ParentWeb.CurrentUser;
-            bool granted = user.LoginName == SPContent.SystemAccount || listManagers.Contains(user.LoginName);
-            foreach (SPGroup group in user.Groups)
+            if (!DoesUserHavePermissions(permissions))
             {
-                granted |= listManagers.Contains(group.Name);
+                throw new UnauthorizedAccessException("Access denied: " + SPContext.CurrentLoginName + " lacks " + permissions + " on " + Title + ".");
             }
-            if (!granted) throw new UnauthorizedAccessException("Access denied: " + user.LoginName + " lacks " + permissions + " on " + Title + ".");
         }
 
         /// <summary>The items a CAML query selects: Where with Eq on a field, OrderBy fields

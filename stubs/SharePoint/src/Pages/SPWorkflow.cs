@@ -24,13 +24,6 @@ namespace Microsoft.SharePoint.Workflow
         public bool IsCompleted { get; internal set; }
         public SPWorkflowModificationCollection Modifications { get; private set; }
 
-        /// <summary>An instance known by its id alone (the column protector's content).</summary>
-        internal SPWorkflow(Guid instanceId)
-        {
-            InstanceId = instanceId;
-            Modifications = new SPWorkflowModificationCollection();
-        }
-
         internal SPWorkflow(SPWeb web, Guid instanceId, Guid associationId, SPListItem item, Guid historyListId)
         {
             this.web = web;
