@@ -50,6 +50,12 @@ namespace WorkBox.Tests
             SPContent.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SampleContent.xml"));
         }
 
+        /// <summary>Gives the page the current request, as ASP.NET does before it runs it (Mono's internal Page.SetContext).</summary>
+        public static void Attach(System.Web.UI.Page page)
+        {
+            typeof(System.Web.UI.Page).GetMethod("SetContext", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { HttpContext.Current });
+        }
+
         public static void Request(string url, string user = "alice")
         {
             Uri uri = new Uri(url);

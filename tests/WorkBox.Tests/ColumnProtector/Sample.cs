@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Security.Principal;
 using System.Web;
 using System.Web.UI;
@@ -34,13 +33,6 @@ namespace WorkBox.Tests.ColumnProtector
         {
             StandIn.Request(url + "?" + query, user);
             return SPContext.Current.Web.Lists[new Guid(Orders)];
-        }
-
-        /// <summary>Gives the page the current request, as ASP.NET does when it starts processing it.</summary>
-        public static void Attach(Page page)
-        {
-            typeof(Page).GetField("_context", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, HttpContext.Current);
-            typeof(Page).GetField("_request", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, HttpContext.Current.Request);
         }
 
         /// <summary>As alice: protection on, Purchase available, and its rules for the given columns set.</summary>
@@ -85,7 +77,7 @@ namespace WorkBox.Tests.ColumnProtector
             lbnTurnOnAll = new LinkButton();
             lbnTurnOffAll = new LinkButton();
             BtnResetSettings = new Button();
-            Sample.Attach(this);
+            StandIn.Attach(this);
             OnInit(EventArgs.Empty);
         }
 
@@ -109,7 +101,7 @@ namespace WorkBox.Tests.ColumnProtector
         {
             litContentTypeName = new EncodedLiteral();
             rptColumns = new Repeater { ItemTemplate = new Row() };
-            Sample.Attach(this);
+            StandIn.Attach(this);
             OnInit(EventArgs.Empty);
         }
 

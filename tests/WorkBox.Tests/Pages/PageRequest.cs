@@ -21,8 +21,7 @@ namespace WorkBox.Tests.Pages
         {
             T page = new T();
             StandIn.Request("http://localhost" + url, user);
-            // as ASP.NET does before it runs a page (Mono's internal Page.SetContext)
-            typeof(Page).GetMethod("SetContext", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page as Page ?? new Page(), new object[] { HttpContext.Current });
+            StandIn.Attach(page as Page ?? new Page());
             for (Type type = typeof(T); type != typeof(Control); type = type.BaseType)
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

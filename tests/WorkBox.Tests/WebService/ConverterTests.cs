@@ -22,13 +22,6 @@ namespace WorkBox.Tests.WebService
             rules = converter.getRulesFile();
         }
 
-        private static XmlDocument Xml(string text)
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(text);
-            return doc;
-        }
-
         [Fact]
         public void StatesAndActionsAreNamedByPosition()
         {
@@ -45,7 +38,7 @@ namespace WorkBox.Tests.WebService
             string marker = "WorkBoxState_1_workBoxSaveDataToFile\"";
             string rest = xoml.Substring(xoml.IndexOf(marker));
             rest = rest.Substring(rest.IndexOf("ContextData=\"WorkBox:") + "ContextData=\"WorkBox:".Length);
-            XmlDocument state = Xml(WorkBoxXMLParser.WBHtmlDecode(rest.Substring(0, rest.IndexOf('"'))));
+            XmlDocument state = Service1Tests.Xml(WorkBoxXMLParser.WBHtmlDecode(rest.Substring(0, rest.IndexOf('"'))));
 
             Assert.Equal("WorkBoxState_1", state.SelectSingleNode("State/StateName").InnerText);
             XmlElement action = (XmlElement)state.SelectSingleNode("State/Actions/Action");
@@ -63,7 +56,7 @@ namespace WorkBox.Tests.WebService
         {
             XmlNamespaceManager ns = new XmlNamespaceManager(new NameTable());
             ns.AddNamespace("r", "http://schemas.microsoft.com/winfx/2006/xaml/workflow");
-            XmlDocument doc = Xml(rules);
+            XmlDocument doc = Service1Tests.Xml(rules);
             XmlNodeList conditions = doc.SelectNodes("//r:RuleExpressionCondition", ns);
             Assert.Equal(1, conditions.Count);
             Assert.Equal("WorkBoxState_1_rule0", ((XmlElement)conditions[0]).GetAttribute("Name"));

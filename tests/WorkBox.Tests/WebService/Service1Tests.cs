@@ -26,7 +26,7 @@ namespace WorkBox.Tests.WebService
             service = new Service1();
         }
 
-        private static XmlDocument Xml(string text)
+        internal static XmlDocument Xml(string text)
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(text);
