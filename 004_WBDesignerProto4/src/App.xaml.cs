@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Controls.Primitives;
-using System.Windows.Printing;
 using System.Diagnostics;
 using System.Windows.Media.Animation;
 

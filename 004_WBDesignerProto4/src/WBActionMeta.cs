@@ -1,11 +1,8 @@
 using System.Windows;
-using WBDesignerProto4.ActionSubmit;
 using System.Windows.Controls;
 using System;
-using WBDesignerProto4.SaveLoad;
 using System.Collections.Generic;
 using System.Windows.Browser;
-using EWHelpTest;
 
 namespace WBDesignerProto4
 {

@@ -8,10 +8,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
-using System.ServiceModel.DomainServices.Client;
-using WBDesignerProto4.Domain;
-using WBDesignerProto4.Domain.Web;
-using System.ServiceModel.DomainServices.Client.ApplicationServices;
 using System.Text.RegularExpressions;
 
 namespace WBDesignerProto4

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using System.Windows.Resources;
-using WBDesignerPrototypeService;
 
 namespace WBDesignerProto4
 {

@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
-using WBDesignerPrototypeService;
 
 namespace WBDesignerProto4
 {

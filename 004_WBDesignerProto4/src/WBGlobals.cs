@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using System.Windows.Markup;
 using System.Xml.Schema;
 using System.Reflection;
-using WBDesignerProto4.Report;
 using System.Windows.Resources;
 
 namespace WBDesignerProto4

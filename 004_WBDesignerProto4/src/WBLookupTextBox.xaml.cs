@@ -12,8 +12,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using WBDesignerProto4.DataAccess.DataProvider;
-using WBDesignerProto4.DataAccess.Workflow;
 
 namespace WBDesignerProto4
 {

@@ -8,7 +8,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using System.ComponentModel;
 using System.Collections.Generic;
-using WBInterfaceCultureVariables;
 using System.Xml.Serialization;
 using System.Windows.Markup;
 using System.Windows.Browser;

@@ -3,10 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using System.ServiceModel.DomainServices.Client;
-using WBDesignerProto4.Domain;
-using WBDesignerProto4.Domain.Web;
-using System.ServiceModel.DomainServices.Client.ApplicationServices;
 
 namespace WBDesignerProto4
 {

@@ -8,7 +8,6 @@ using System.IO.IsolatedStorage;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Runtime.Serialization.Json;
-using WBDesignerProto4.Model;
 
 namespace WBDesignerProto4
 {

@@ -4,10 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Collections.Generic;
-using WBIntegrationParameterLib;
 using WBDesignerProto4;
-using WBDesignerProto4.Report;
-using WBDesignerProto4.SaveLoad;
 
 namespace WBDesignerProto4
 {

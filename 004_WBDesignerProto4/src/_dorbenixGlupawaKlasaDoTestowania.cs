@@ -6,12 +6,9 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
 using System.Windows.Shapes;
-using WBDesignerProto4.tempSharePointService;
-using System.Windows.Printing;
 using System.Windows.Controls.Primitives;
 using System.Windows.Browser;
 using System.ComponentModel;
-using WBDesignerProto4.WorkflowService;
 
 namespace WBDesignerProto4
 {
