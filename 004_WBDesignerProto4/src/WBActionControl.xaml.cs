@@ -656,7 +656,7 @@ namespace WBDesignerProto4
 
             // After the origin moves, the end offset must be recomputed from the mouse, or the far
             // end would shift by the same amount as the drag.
-            if (actionMoveType == WBActionMoveType.MoveBeginning)
+            if (actionMoveType == WBActionMoveType.MoveStart)
             {
                 actionControlLeft = mouseX;
                 actionControlTop = mouseY;
@@ -854,7 +854,7 @@ namespace WBDesignerProto4
         {
             // Hover highlighting is only shown in plain designer mode and while the action is not
             // open for editing.
-            if (WBObjectManager.wbEditorMode == WBEditorMode.Designer && !this.wbActionMeta.IsEdited)
+            if (WBObjectManager.wbEditorMode == WBEditorMode.Normal && !this.wbActionMeta.IsEdited)
             {
                 VisualStateManager.GoToState(this, "StateMouseOver", true);
             }
@@ -862,7 +862,7 @@ namespace WBDesignerProto4
 
         private void UserControl_MouseEnter(object sender, MouseEventArgs e)
         {
-            if (WBObjectManager.wbEditorMode == WBEditorMode.Designer && !this.wbActionMeta.IsEdited)
+            if (WBObjectManager.wbEditorMode == WBEditorMode.Normal && !this.wbActionMeta.IsEdited)
             {
                 VisualStateManager.GoToState(this, "StateMouseOver", true);
             }
@@ -872,7 +872,7 @@ namespace WBDesignerProto4
 
         private void UserControl_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (WBObjectManager.wbEditorMode == WBEditorMode.Designer || WBObjectManager.wbEditorMode == WBEditorMode.DesignerMovingActionBreakPoint)
+            if (WBObjectManager.wbEditorMode == WBEditorMode.Normal || WBObjectManager.wbEditorMode == WBEditorMode.DesignerMovingActionBreakPoint)
             {
                 // The control is raised before the click is judged, so even a single click brings
                 // the action to the front.

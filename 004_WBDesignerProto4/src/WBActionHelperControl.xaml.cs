@@ -38,7 +38,7 @@ namespace WBDesignerProto4
         public void Render(int viewX, int viewY, int viewZ, double mouseX, double mouseY, WBStateControl firstState, WBActionHandlerControl firstStateActionHandlerControl)
         {
             //get the start-grid position from the source state
-            Point firstStatePoint = WBHelper.TranslateIndexToPosition(firstStateActionHandlerControl.ActionHandlerMeta.ID);
+            WBActionHandlerPosition firstStatePoint = WBHelper.TranslateIndexToPosition(firstStateActionHandlerControl.ActionHandlerMeta.ID);
 
             //transform to the actual positions, since we are working with a different coordinate system
             double destX = mouseX - firstStateActionHandlerControl.RealPositionX;

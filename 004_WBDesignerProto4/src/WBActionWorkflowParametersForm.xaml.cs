@@ -129,7 +129,7 @@ namespace WBDesignerProto4
         private void ManageParametersButton_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Only one parameter list window may be open at a time, and only in design mode.
-            if (WBObjectManager.wbEditorMode == WBEditorMode.Design && !WBWindowsManager.IsParametersListWindowOpen)
+            if (WBObjectManager.wbEditorMode == WBEditorMode.Normal && !WBWindowsManager.IsParametersListWindowOpen)
             {
                 WBWindow wbWindow = new WBWindow(new WBWindowMetaDescription { ContentType = WBWindowContentType.WorkflowParametersList, Height = -1, Width = -1, PositionX = 120, PositionY = 200, Title = WBInterfaceCultureVariables.WBICVWorkflowParameterEditForm.ParametersListWindowName }, true, null);
 

@@ -10,6 +10,30 @@ namespace WBDesignerProto4
     public partial class WBActivityControlDouble : WBActivityControlNumber
     {
         /// <summary>
+        /// As the single block, with add points for the two branches (child 0 on the left, child 1
+        /// on the right) and one after the block.
+        /// </summary>
+        public WBActivityControlDouble(WBActivityMeta activityMeta, WBActivityDiagram activityDiagram)
+        {
+            InitializeComponent();
+
+            ActivityMeta = activityMeta;
+            ActivityDiagram = activityDiagram;
+
+            _controlIcon = new WBActivityControlIcon(activityMeta);
+            gridMain.Children.Add(_controlIcon);
+
+            WBActivityNewPointControl[] newPoints = { newPointLeft, newPointLeftDown, newPointRight, newPointRightDown, newPointDown };
+            for (int i = 0; i < newPoints.Length; i++)
+            {
+                newPoints[i].ParentActivityMeta = activityMeta;
+                newPoints[i].ParentActivityDiagram = activityDiagram;
+                newPoints[i].NewPointType = (newPoints[i] == newPointDown) ? WBActivityNewPointType.Next : WBActivityNewPointType.Child;
+                newPoints[i].ChildNumber = i / 2;
+            }
+        }
+
+        /// <summary>
         /// The two branch grids in markup order, gridLeft then gridRight; callers may depend on
         /// this order.
         /// </summary>

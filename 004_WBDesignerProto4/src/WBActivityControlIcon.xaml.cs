@@ -62,7 +62,7 @@ namespace WBDesignerProto4
         /// </summary>
         private void UserControl_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-             if ((ActivityMeta.ActivityControl.ActivityDiagram.ActivityDiagramMode == ActivityDiagramMode.Design))
+             if ((ActivityMeta.ActivityControl.ActivityDiagram.ActivityDiagramMode == WBActivityDiagramModes.Normal))
             {
                 end = new TimeSpan(DateTime.Now.Ticks);
                 // 7500000 ticks is 0.75 s, since one tick is 100 ns. The first press compares

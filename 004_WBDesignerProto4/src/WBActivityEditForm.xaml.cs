@@ -522,21 +522,21 @@ namespace WBDesignerProto4
           {
             System.Type type = null;
             bool validationResult = false;
-            // Fields with the StaticValue data type skip type checks and always pass.
-            if (pef.ActivityTypeParameter.DataType != WBValueMode.StaticValue)
+            // Fields with the NoLookups data type (a static value) skip type checks and always pass.
+            if (pef.ActivityTypeParameter.DataType != WBActivityParameterDataType.NoLookups)
             {
               if (pef.ActivityTypeParameter.Direction == WBActivityParameterDirection.Input ||
-                  pef.ActivityTypeParameter.Direction == WBActivityParameterDirection.Unknown)
+                  pef.ActivityTypeParameter.Direction == WBActivityParameterDirection.None)
               {
                 lookup = WBHelper.GetLookupMetaFromLookupString(pef.Value);
 
                 if (lookup != null)
                 {
-                  // An input bound to a lookup passes when the parameter type is Object or
-                  // Unknown, when it matches the lookup type, or when it is Double and the lookup
+                  // An input bound to a lookup passes when the parameter type is Object,
+                  // when it matches the lookup type, or when it is Double and the lookup
                   // is Int.
                   if (pef.ActivityTypeParameter.Type == WBValueType.Object ||
-                    pef.ActivityTypeParameter.Type == WBValueType.Unknown)
+                    pef.ActivityTypeParameter.Type == WBValueType.Object)
                     validationResult = true;
                   else if (pef.ActivityTypeParameter.Type == WBValueType.Double && lookup.ValueType == WBValueType.Int)
                     validationResult = true;
@@ -574,7 +574,7 @@ namespace WBDesignerProto4
                     if (!isLookupLocal)
                     {
                       if (pef.ActivityTypeParameter.Type == WBValueType.Object ||
-                        pef.ActivityTypeParameter.Type == WBValueType.Unknown)
+                        pef.ActivityTypeParameter.Type == WBValueType.Object)
                       {
                         validationResult = true;
                       }
@@ -592,10 +592,10 @@ namespace WBDesignerProto4
                         validationResult = false;
                       }
 
-                      // An output bound to an Object or Unknown lookup passes whatever the
+                      // An output bound to an Object lookup passes whatever the
                       // parameter type is. This overrides the comparison just made.
                       if (lookup.ValueType == WBValueType.Object ||
-                        lookup.ValueType == WBValueType.Unknown)
+                        lookup.ValueType == WBValueType.Object)
                       {
                         validationResult = true;
                       }

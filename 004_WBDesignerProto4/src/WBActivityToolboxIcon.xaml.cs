@@ -90,7 +90,7 @@ namespace WBDesignerProto4
         {
             // Dragging from the toolbox is only started while the diagram is in Normal mode; in
             // any other mode the click is ignored.
-            if (ActivityDiagram.ActivityDiagramMode == WBActivityDiagramModeType.Normal)
+            if (ActivityDiagram.ActivityDiagramMode == WBActivityDiagramModes.Normal)
             {
                 ActivityDiagram.ActivityAddStart(
                 _activityType,

@@ -63,7 +63,7 @@ namespace WBDesignerProto4
         {   // **** editor - ONLY
             // Edit and Delete act only while the editor is in ModelLayout mode; in any other mode
             // a click does nothing.
-            if (WBObjectManager.wbEditorMode == WBDesignerEditorModeType.ModelLayout)
+            if (WBObjectManager.wbEditorMode == WBEditorMode.Normal)
             {
                 switch (this._designerActionIconType)
                 {
@@ -73,7 +73,7 @@ namespace WBDesignerProto4
                     case WBDesignerActionIconType.Delete:
                         // ParentActionControl must be assigned before any click in layout mode,
                         // since both branches dereference it.
-                        ParentActionControl.wbActionMeta.Delete(Synchronize: true);
+                        ParentActionControl.wbActionMeta.Delete(true);
                         break;
                 }
             }

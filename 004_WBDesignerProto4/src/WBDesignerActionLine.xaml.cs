@@ -352,7 +352,7 @@ namespace WBDesignerProto4
 
         private void UserControl_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (WBObjectManager.wbEditorMode == WBEditorMode.Design)
+            if (WBObjectManager.wbEditorMode == WBEditorMode.Normal)
             {
                 // Brings the parent action to the front before the new break point is dragged.
                 WBObjectManager.MakeZIndexTop(ParentActionControl);

@@ -74,7 +74,7 @@ namespace WBDesignerProto4
                     {
                         // All three actions act only in design mode; in any other editor mode the
                         // click falls through unhandled.
-                        if (WBObjectManager.wbEditorMode == (byte)WBAppMode.Design)
+                        if (WBObjectManager.wbEditorMode == WBEditorMode.Normal)
                         {
                             // A state already being edited does not get a second edit window.
                             if (!ParentStateControl.wbStateMeta.IsEdited)
@@ -87,7 +87,7 @@ namespace WBDesignerProto4
                     }
                 case WBDesignerStateIconType.Delete:
                     {
-                        if (WBObjectManager.wbEditorMode == (byte)WBAppMode.Design)
+                        if (WBObjectManager.wbEditorMode == WBEditorMode.Normal)
                         {
                             ParentStateControl.wbStateMeta.Delete();
                         }
@@ -95,7 +95,7 @@ namespace WBDesignerProto4
                     }
                 case WBDesignerStateIconType.AddNewAction:
                     {
-                        if (WBObjectManager.wbEditorMode == (byte)WBAppMode.Design)
+                        if (WBObjectManager.wbEditorMode == WBEditorMode.Normal)
                         {
                             // The click point is given in main canvas coordinates so the new
                             // action starts where the user pressed.

@@ -177,7 +177,7 @@ namespace WBDesignerProto4
                             PositionY = 200,
                             Title = WBInterfaceCultureVariables.WBICVWorkflowParameterEditForm.ParametersListWindowName
                         }
-                        , true);
+                        , true, null);
                     ((Page)Application.Current.RootVisual).WindowsPlane.Children.Add(newWindow);
 
                     e.Handled = true;
@@ -237,7 +237,7 @@ namespace WBDesignerProto4
                             PositionY = 200,
                             DisplayCancelButton = false
                         },
-                        true);
+                        true, null);
 
                     WBWorkflowValidationResultCollection errorsInWorkflow = ((WBValidationReportWindow)validationReportWindow.WindowContent).ValidationResults.GetErrors();
 
@@ -299,7 +299,7 @@ namespace WBDesignerProto4
                             PositionY = 200,
                             DisplayCancelButton = false
                         },
-                        true);
+                        true, null);
                     ((Page)Application.Current.RootVisual).WindowsPlane.Children.Add(validationReportWindow);
                 }
 
@@ -325,7 +325,7 @@ namespace WBDesignerProto4
                             PositionY = 200,
                             Title = WBInterfaceCultureVariables.WBICVWorkflowProperties.WindowName
                         }
-                        , true);
+                        , true, null);
                     ((Page)Application.Current.RootVisual).WindowsPlane.Children.Add(newWindow);
                 }
             }
@@ -374,7 +374,7 @@ namespace WBDesignerProto4
         /// </summary>
         private void dialogWindow_ClickedButton(object sender, WBDialogWindowButtonClickedEventArgs e)
         {
-            if (e.ClickedButton == ButtonType.OK)
+            if (e.ClickedButton == WBWindowButtonType.Ok)
             {
                 // The URL must be absolute, or constructing the Uri throws.
                 HtmlPage.Window.Navigate(new Uri(WBWorkflowManager.WorkflowProperties.AdministrationListURL, UriKind.Absolute));

@@ -85,8 +85,6 @@ namespace WBDesignerProto4
                         else
                             denyNames = denyNames + ";  " + curActorName;
                         break;
-                    case WBPermissionType.Undefined:
-                        break;
                 }
             }
 

@@ -19,6 +19,25 @@ namespace WBDesignerProto4
 
 		#endregion
 
+		#region Names in the designer document (the XAML classes and properties of WBActivity)
+
+		public const string cNamespaceName = "WBDesignerProto4";
+		public const string cWBActivity = "WBActivity";
+		public const string cGUIDPropertyName = "GUID";
+		public const string cParentGUIDPropertyName = "ParentObjectGUID";
+		public const string cTypeNamePropertyName = "TypeName";
+		public const string cNextActivityGuid = "NextActivityGuid";
+		public const string cWBActivityChildGUIDCollection = "WBActivityChildGuidCollection";
+		public const string cWBActivityChildGUID = "WBActivityChildGuid";
+		public const string cWBActivityParameterCollection = "WBActivityParameterCollection";
+		public const string cWBActivityParameter = "WBActivityParameter";
+		public const string cParameterNamePropertyName = "ParameterName";
+		public const string cParameterValuePropertyName = "ParameterValue";
+		public const string cParameterFilterGUIDPropertyName = "FilterGUID";
+		public const string cFilter = "filter";
+
+		#endregion
+
 		public static RichTextEdit CurrentRichTextEdit
 		{
 			get;

@@ -151,7 +151,7 @@ namespace WBDesignerProto4
 			string result = "";
 			string valueParam = "";
 			if (_selectedLeaf.TreeLeafMeta.treeNode.ValueType == WBValueType.DateTime ||
-				_selectedLeaf.TreeLeafMeta.treeNode.ValueType == WBValueType.Text ||
+				_selectedLeaf.TreeLeafMeta.treeNode.ValueType == WBValueType.String ||
 				_selectedLeaf.TreeLeafMeta.treeNode.ValueType == WBValueType.Guid)
 			{
 				valueParam = "'";

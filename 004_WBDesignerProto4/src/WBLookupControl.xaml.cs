@@ -51,9 +51,9 @@ namespace WBDesignerProto4
 
                 _lookupMeta.IsEdited = true;
 
-                // Data types Null and OneLookup both open the lookup form. Any other type except
+                // Data types ManyLookups and OneLookup both open the lookup form. Any other type except
                 // Filter leaves ContentType and Title at their defaults.
-                if ((_lookupMeta.DataType == WBActivityParameterDataType.Null) || (_lookupMeta.DataType == WBActivityParameterDataType.OneLookup))
+                if ((_lookupMeta.DataType == WBActivityParameterDataType.ManyLookups) || (_lookupMeta.DataType == WBActivityParameterDataType.OneLookup))
                 {
                     windowMetaDescription.ContentType = WBWindowContentType.LookupForm;
                     windowMetaDescription.Title = WBInterfaceCultureVariables.WBICVSLookupEditForm.LookupWindowName;

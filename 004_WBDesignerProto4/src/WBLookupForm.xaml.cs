@@ -130,16 +130,16 @@ namespace WBDesignerProto4 {
                 functionsRootLeafMeta.Title = "Box";
                 functionsRootLeafMeta.treeNode.Type = WBTreeNodeType.BoxFunctions;
                 functionsRootLeafMeta.treeNode.InternalName = "BoxFunctions";
-                WBTreeLeafControl currentItemRootTreeLeafControl = new WBTreeLeafControl(currentItemRootLeafMeta);
+                WBTreeLeafControl currentItemRootTreeLeafControl = new WBTreeLeafControl(currentItemRootLeafMeta, null);
                 CurrentItemTreeControl.LeafControls.Children.Add(currentItemRootTreeLeafControl);
                 CurrentItemTreeControl.Root = currentItemRootTreeLeafControl;
-                WBTreeLeafControl sharePointRootTreeLeafControl = new WBTreeLeafControl(sharePointRootLeafMeta);
+                WBTreeLeafControl sharePointRootTreeLeafControl = new WBTreeLeafControl(sharePointRootLeafMeta, null);
                 SharePointTreeControl.LeafControls.Children.Add(sharePointRootTreeLeafControl);
                 SharePointTreeControl.Root = sharePointRootTreeLeafControl;
-                WBTreeLeafControl workflowParametersTreeLeafControl = new WBTreeLeafControl(workflowParametersRootLeafMeta);
+                WBTreeLeafControl workflowParametersTreeLeafControl = new WBTreeLeafControl(workflowParametersRootLeafMeta, null);
                 WorkflowParametersTreeControl.LeafControls.Children.Add(workflowParametersTreeLeafControl);
                 WorkflowParametersTreeControl.Root = workflowParametersTreeLeafControl;
-                WBTreeLeafControl boxFunctionsRootTreeLeafControl = new WBTreeLeafControl(functionsRootLeafMeta);
+                WBTreeLeafControl boxFunctionsRootTreeLeafControl = new WBTreeLeafControl(functionsRootLeafMeta, null);
                 ExternalLookupTreeControl.LeafControls.Children.Add(boxFunctionsRootTreeLeafControl);
                 ExternalLookupTreeControl.Root = boxFunctionsRootTreeLeafControl;
                 #endregion create roots
@@ -219,7 +219,7 @@ namespace WBDesignerProto4 {
                         workflowParametersRootLeafMeta.Title = workflowParametersRootTreeNode.Title;
                         workflowParametersRootLeafMeta.treeNode.Type = WBTreeNodeType.WorkflowParameters;
                         workflowParametersRootLeafMeta.treeNode.InternalName = "WorkflowParameters";
-                        WBTreeLeafControl workflowParametersRootTreeLeafControl = new WBTreeLeafControl(workflowParametersRootLeafMeta);
+                        WBTreeLeafControl workflowParametersRootTreeLeafControl = new WBTreeLeafControl(workflowParametersRootLeafMeta, null);
                         _treeControl.LeafControls.Children.Add(workflowParametersRootTreeLeafControl);
                         _treeControl.Root = workflowParametersRootTreeLeafControl;
                         if (_lookupMeta.Path != "") {
@@ -254,7 +254,7 @@ namespace WBDesignerProto4 {
                                         WBTreeLeafControl treeLeafControl = new WBTreeLeafControl(new WBTreeLeafMeta(WBTreeLeafType.Root, _treeControl) {
                                             treeNode = childTreeNode,
                                             Title = childTreeNode.Title
-                                        });
+                                        }, null);
                                         treeLeafControl.IsActivityEntitySelector = true;
                                         _treeControl.LeafControls.Children.Add(treeLeafControl);
                                         _treeControl.TreeLeafControlCollection.Add(treeLeafControl);

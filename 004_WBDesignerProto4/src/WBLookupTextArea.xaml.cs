@@ -357,7 +357,7 @@ namespace WBDesignerProto4
                     //выбираем тип окна
                     //если параметр для списков или лукапов
                     if (_parentTextBox.ActivityParameterEditForm.ActivityTypeParameter.DataType ==
-                        WBActivityParameterDataType.AnyLookup || 
+                        WBActivityParameterDataType.ManyLookups || 
                         _parentTextBox.ActivityParameterEditForm.ActivityTypeParameter.DataType ==
                         WBActivityParameterDataType.OneLookup)
                     {

@@ -185,7 +185,7 @@ namespace WBDesignerProto4
 			SetRootPathToParameterValue(_lookupToInsert);
 			// Only string and single-lookup parameters get the lookup form, and only filter
 			// parameters get the filter form. Any other data type opens no dialog.
-			if (ActivityParameterEditForm.ActivityTypeParameter.DataType == WBActivityParameterDataType.WFString
+			if (ActivityParameterEditForm.ActivityTypeParameter.DataType == WBActivityParameterDataType.ManyLookups
 				|| ActivityParameterEditForm.ActivityTypeParameter.DataType == WBActivityParameterDataType.OneLookup)
 			{
 				WBWindowMetaDescription windowMeta = new WBWindowMetaDescription();
@@ -199,7 +199,7 @@ namespace WBDesignerProto4
 				WBWindow hostWindow = GetLookupFormHostingWindow();
 				WBWindow window = new WBWindow(windowMeta, true, hostWindow);
 				window.ButtonOk.MouseLeftButtonDown += new MouseButtonEventHandler(ButtonOk_MouseLeftButtonDown);
-				((WBPlane)((Page)Application.Current.RootVisual).WindowsPlane).Children.Add(window);
+				((WBWindowsPlane)((Page)Application.Current.RootVisual).WindowsPlane).Children.Add(window);
 			}
 			else if (ActivityParameterEditForm.ActivityTypeParameter.DataType == WBActivityParameterDataType.Filter)
 			{
@@ -215,7 +215,7 @@ namespace WBDesignerProto4
 				WBWindow hostWindow = GetLookupFormHostingWindow();
 				WBWindow window = new WBWindow(windowMeta, true, hostWindow);
 				window.ButtonOk.MouseLeftButtonDown += new MouseButtonEventHandler(ButtonOk_MouseLeftButtonDown);
-				((WBPlane)((Page)Application.Current.RootVisual).WindowsPlane).Children.Add(window);
+				((WBWindowsPlane)((Page)Application.Current.RootVisual).WindowsPlane).Children.Add(window);
 			}
 		}
 

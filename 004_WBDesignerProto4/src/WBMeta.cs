@@ -57,7 +57,7 @@ namespace WBDesignerProto4
             Type = (WBStateType)WBHelper.TypeFromString(loadedState.Type, true, typeof(WBStateType));
             // An empty ColorSchema attribute falls back to Classic. GetXAML writes an empty value
             // for Start and End states, so on reload those always get Classic.
-            ColorSchema = loadedState.ColorSchema != "" ? (WBStateColorSchema)WBHelper.TypeFromString(loadedState.ColorSchema, true, typeof(WBStateColorSchema)) : WBStateColorSchema.Classic;
+            ColorSchema = loadedState.ColorSchema != "" ? (WBStateColorSchema)WBHelper.TypeFromString(loadedState.ColorSchema, true, typeof(WBStateColorSchema)) : WBStateColorSchema.Default;
             FieldPermissions = new WBFieldPermissionMetaCollection();
             GenerateActionHandlerMetaCollection();
 

@@ -357,7 +357,7 @@ namespace WBDesignerProto4
                                                   DisplayMinimizeButton = true,
                                                   DisplayOkButton = true,
                                                   DependencyObject = wbStateMeta
-                                              }, true);
+                                              }, true, null);
 
             ((Page)Application.Current.RootVisual).WindowsPlane.Children.Add(newWindow);
 
@@ -377,7 +377,7 @@ namespace WBDesignerProto4
 
             // Non-normal states (start, end) have no double-click edit: a press only begins a
             // move.
-            if (wbStateMeta.Type != WBStateType.Normal && WBObjectManager.wbEditorMode == WBEditorMode.Designer)
+            if (wbStateMeta.Type != WBStateType.Normal && WBObjectManager.wbEditorMode == WBEditorMode.Normal)
             {
                 WBObjectManager.MakeZIndexTop(this);
                 e.Handled = _startStateMove(sender, e);
@@ -389,7 +389,7 @@ namespace WBDesignerProto4
 
             IsMouseCaptured = true;
 
-            if(WBObjectManager.wbEditorMode == WBEditorMode.Designer)
+            if(WBObjectManager.wbEditorMode == WBEditorMode.Normal)
             {
                 WBObjectManager.MakeZIndexTop(this);
                 e.Handled = true;
@@ -469,7 +469,7 @@ namespace WBDesignerProto4
 
         private void UserControl_MouseMove(object sender, MouseEventArgs e)
         {
-            if (wbStateMeta.Type == WBStateType.Normal && WBObjectManager.wbEditorMode == WBEditorMode.Designer && wbStateMeta.IsEdited == false)
+            if (wbStateMeta.Type == WBStateType.Normal && WBObjectManager.wbEditorMode == WBEditorMode.Normal && wbStateMeta.IsEdited == false)
             {
                 VisualStateManager.GoToState(this, "State", true);
             }
@@ -486,7 +486,7 @@ namespace WBDesignerProto4
 
             WBObjectManager.CurrentMouseButtonEventArgs = e;
 
-            if(WBObjectManager.wbEditorMode == WBEditorMode.Designer)
+            if(WBObjectManager.wbEditorMode == WBEditorMode.Normal)
             {
                 WBObjectManager.MakeZIndexTop(this);
                 WBObjectManager.wbDesigner.StartStateResize(e.GetPosition(WBObjectManager.wbDesigner.cnvMain).Y, this);
@@ -518,7 +518,7 @@ namespace WBDesignerProto4
 
         private void UserControl_MouseEnter(object sender, MouseEventArgs e)
         {
-            if (wbStateMeta.Type == WBStateType.Normal && WBObjectManager.wbEditorMode == WBEditorMode.Designer && wbStateMeta.IsEdited == false)
+            if (wbStateMeta.Type == WBStateType.Normal && WBObjectManager.wbEditorMode == WBEditorMode.Normal && wbStateMeta.IsEdited == false)
             {
                 VisualStateManager.GoToState(this, "State", true);
             }
@@ -538,7 +538,7 @@ namespace WBDesignerProto4
                 {
                     // While moving an action, the begin cannot be dropped on an end state and the
                     // end cannot be dropped on a start state.
-                    if (wbStateMeta.Type == WBStateType.End && WBObjectManager.wbDesigner._actionMoveType == WBActionMoveType.MoveBegin) return;
+                    if (wbStateMeta.Type == WBStateType.End && WBObjectManager.wbDesigner._actionMoveType == WBActionMoveType.MoveStart) return;
                     if (wbStateMeta.Type == WBStateType.Start && WBObjectManager.wbDesigner._actionMoveType == WBActionMoveType.MoveEnd) return;
                 }
 
@@ -571,12 +571,12 @@ namespace WBDesignerProto4
 
         private void rectResize_MouseEnter(object sender, MouseEventArgs e)
         {
-            if (WBObjectManager.wbEditorMode == WBEditorMode.Designer) Cursor = Cursors.SizeNS;
+            if (WBObjectManager.wbEditorMode == WBEditorMode.Normal) Cursor = Cursors.SizeNS;
         }
 
         private void rectResize_MouseLeave(object sender, MouseEventArgs e)
         {
-            if (WBObjectManager.wbEditorMode == WBEditorMode.Designer) Cursor = Cursors.Arrow;
+            if (WBObjectManager.wbEditorMode == WBEditorMode.Normal) Cursor = Cursors.Arrow;
         }
     }
 }

@@ -380,7 +380,7 @@ namespace WBDesignerProto4
             WBObjectManager.wbEditorMode = WBEditorMode.Normal;
             wbDesignerToolbarMouseIconAction.Visibility = Visibility.Collapsed;
             stateControl.HideHandlers();
-            if (_actionMoveType == WBActionMoveType.MoveFirst)
+            if (_actionMoveType == WBActionMoveType.MoveStart)
             {
                 Guid guid = stateControl.wbStateMeta.GUID;
                 // The moved start is reattached only if it would not land on the same state and
