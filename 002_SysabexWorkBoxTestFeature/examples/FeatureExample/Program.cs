@@ -1,12 +1,15 @@
 using System;
 using System.IO;
+using System.Web.UI;
 using System.Xml;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 
 // Activates and then deactivates the WorkBox feature as SharePoint would: the receiver named in
 // feature.xml gets FeatureActivated, then FeatureDeactivating; the web.config file given (a copy:
-// it is changed) is printed after each.
+// it is changed) is printed after each. After activation, the control that elements.xml names as
+// the AdditionalPageHead delegate control is created and its markup printed, as the master page
+// renders it in every page's head.
 //   FeatureExample.exe <web.config>
 class Program
 {
@@ -27,6 +30,15 @@ class Program
         receiver.FeatureActivated(new SPFeatureReceiverProperties());
         Console.WriteLine("== after FeatureActivated");
         Console.WriteLine(File.ReadAllText(args[0]));
+        XmlDocument elements = new XmlDocument();
+        elements.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "elements.xml"));
+        XmlNamespaceManager ns = new XmlNamespaceManager(elements.NameTable);
+        ns.AddNamespace("sp", "http://schemas.microsoft.com/sharepoint/");
+        XmlElement control = (XmlElement)elements.SelectSingleNode("/sp:Elements/sp:Control[@Id='AdditionalPageHead']", ns);
+        Type controlType = Type.GetType(control.GetAttribute("ControlClass") + ", " + control.GetAttribute("ControlAssembly"), true);
+        Console.WriteLine("== AdditionalPageHead");
+        ((Control)Activator.CreateInstance(controlType)).RenderControl(new HtmlTextWriter(Console.Out));
+        Console.WriteLine();
         receiver.FeatureDeactivating(new SPFeatureReceiverProperties());
         Console.WriteLine("== after FeatureDeactivating");
         Console.WriteLine(File.ReadAllText(args[0]));
