@@ -6,10 +6,9 @@ using System.Windows.Media.Animation;
 namespace WBDesignerProto4 {
 	public abstract partial class WBActivityIconBase : UserControl {
 		/// <summary>
-		/// Loads the shared markup, which declares no content.
+		/// The shared markup declares no content, so there is none to load; each icon loads its own.
 		/// </summary>
 		public WBActivityIconBase() {
-			InitializeComponent();
 		}
 
 		/// <summary>
