@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace WBDesignerProto4
+{
+    public partial class WBFieldValidationControl : UserControl
+    {
+        public WBFieldValidationControl()
+        {
+            InitializeComponent();
+        }
+    }
+}
