@@ -15,16 +15,10 @@ namespace WBDesignerProto4
         public WBActivityMetaCollection ParentActivityMetaCollecion;
         public int ChildNumber;
 
-        private WBActivityNewPointType _newPointType = WBActivityNewPointType.Next;
-
         /// <summary>
-        /// A point without a parent activity is the diagram's top one, so it is always Start.
+        /// Start (the diagram's top point) unless its block's markup or constructor says otherwise.
         /// </summary>
-        public WBActivityNewPointType NewPointType
-        {
-            get { return ParentActivityMeta == null ? WBActivityNewPointType.Start : _newPointType; }
-            set { _newPointType = value; }
-        }
+        public WBActivityNewPointType NewPointType { get; set; }
 
         public WBActivityNewPointControl()
         {
