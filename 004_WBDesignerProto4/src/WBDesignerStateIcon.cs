@@ -33,6 +33,8 @@ namespace WBDesignerProto4
         public WBDesignerStateIcon()
         {
             InitializeComponent();
+            // Its markup, loaded without a class, cannot name the handler.
+            this.MouseLeftButtonDown += new MouseButtonEventHandler(UserControl_MouseLeftButtonDown);
         }
 
         private void _setStateIcon()
