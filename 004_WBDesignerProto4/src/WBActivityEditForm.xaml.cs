@@ -535,8 +535,7 @@ namespace WBDesignerProto4
                   // An input bound to a lookup passes when the parameter type is Object,
                   // when it matches the lookup type, or when it is Double and the lookup
                   // is Int.
-                  if (pef.ActivityTypeParameter.Type == WBValueType.Object ||
-                    pef.ActivityTypeParameter.Type == WBValueType.Object)
+                  if (pef.ActivityTypeParameter.Type == WBValueType.Object)
                     validationResult = true;
                   else if (pef.ActivityTypeParameter.Type == WBValueType.Double && lookup.ValueType == WBValueType.Int)
                     validationResult = true;
@@ -573,8 +572,7 @@ namespace WBDesignerProto4
 
                     if (!isLookupLocal)
                     {
-                      if (pef.ActivityTypeParameter.Type == WBValueType.Object ||
-                        pef.ActivityTypeParameter.Type == WBValueType.Object)
+                      if (pef.ActivityTypeParameter.Type == WBValueType.Object)
                       {
                         validationResult = true;
                       }
@@ -594,8 +592,7 @@ namespace WBDesignerProto4
 
                       // An output bound to an Object lookup passes whatever the
                       // parameter type is. This overrides the comparison just made.
-                      if (lookup.ValueType == WBValueType.Object ||
-                        lookup.ValueType == WBValueType.Object)
+                      if (lookup.ValueType == WBValueType.Object)
                       {
                         validationResult = true;
                       }
