@@ -59,7 +59,7 @@ namespace Sysabex.WorkBox.Common
             for (int i = 0; i < user.Groups.Count; i++)
                 names.Add(user.Groups[i].Name);
 
-            bool result = allow.Equals(string.Empty) || names.Exists(n => allow.IndexOf(n) > -1);
+            bool result = allow.Equals(string.Empty) || names.Exists(n => Array.IndexOf(allow.Split(';'), n) > -1);
             if (result && !disallow.Equals(string.Empty) && names.Exists(n => disallow.IndexOf(n) > -1))
                 result = false;
             return result;

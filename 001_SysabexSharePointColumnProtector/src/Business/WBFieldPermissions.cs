@@ -135,7 +135,7 @@ namespace Sysabex.SharePointColumnProtector.Business
 
         /// <summary>
         /// A column with no ListField entry is allowed. An empty Allow list allows everyone;
-        /// otherwise one substring match of a login or group name allows. Disallow is checked
+        /// otherwise one whole-name match of a login or group name allows. Disallow is checked
         /// afterwards and wins over Allow.
         /// </summary>
         private bool IsListFieldDisplayAllowed(string internalName, XmlDocument xDoc)
@@ -156,9 +156,9 @@ namespace Sysabex.SharePointColumnProtector.Business
                 {
                     for (int i = 0; i < currentUser.Count; i++)
                     {
-                        // This is a substring test, so a name that is part of a longer name also
-                        // matches; for example "Sales" matches inside "Sales Managers".
-                        if (allowString.IndexOf(currentUser[i]) > -1)
+                        // Only a whole name matches; for example "Sales" does not match inside
+                        // "Sales Managers".
+                        if (ContainsWholeName(allowString, currentUser[i]))
                         {
                             allow = true;
                             break;
@@ -203,7 +203,7 @@ namespace Sysabex.SharePointColumnProtector.Business
                 {
                     for (int i = 0; i < currentUser.Count; i++)
                     {
-                        if (allowString.IndexOf(currentUser[i]) > -1)
+                        if (ContainsWholeName(allowString, currentUser[i]))
                         {
                             allow = true;
                             break;
@@ -227,6 +227,14 @@ namespace Sysabex.SharePointColumnProtector.Business
                 allow = true;
             }
             return allow;
+        }
+
+        /// <summary>
+        /// The Allow list holds names joined by ";", as the workflow converter writes it.
+        /// </summary>
+        private static bool ContainsWholeName(string list, string name)
+        {
+            return Array.IndexOf(list.Split(';'), name) > -1;
         }
 
         private string WBGetFileAsString(SPFile inputFile)

@@ -6,6 +6,7 @@ using System.Web.UI;
 using Microsoft.SharePoint;
 using Sysabex.SharePointColumnProtector.Business;
 using Sysabex.SharePointColumnProtector.WebControls;
+using Sysabex.WorkBox.Common;
 using Xunit;
 
 namespace WorkBox.Tests.ColumnProtector
@@ -90,6 +91,14 @@ namespace WorkBox.Tests.ColumnProtector
             Assert.True(bob.IsListFieldDisplayAllowed("Amount"));
             Assert.True(bob.IsListFieldEditAllowed("Amount"));
             Assert.False(new WBFieldPermissions(list.GetItemById(2)).IsWorkBox);
+
+            // bob is in Approvers, a part of the name on both Allow lists, but not the name.
+            string state = "<State><ListFields><ListField Name=\"Amount\"><EditForm><Allow>Senior Approvers</Allow><Disallow></Disallow></EditForm>"
+                + "<DispForm><Allow>Senior Approvers</Allow><Disallow></Disallow></DispForm></ListField></ListFields></State>";
+            list.ParentWeb.Folders["WorkBoxWorkflows"].Files.Add("77777777-7777-7777-7777-777777777777", Encoding.UTF8.GetBytes("WorkBox:" + WorkBoxXMLParser.WBHtmlEncode(state)), true);
+            bob = new WBFieldPermissions(list.GetItemById(1));
+            Assert.False(bob.IsListFieldDisplayAllowed("Amount"));
+            Assert.False(bob.IsListFieldEditAllowed("Amount"));
         }
 
         [Fact]
