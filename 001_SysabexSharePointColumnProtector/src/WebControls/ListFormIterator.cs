@@ -41,9 +41,9 @@ namespace Sysabex.SharePointColumnProtector.WebControls
 		{
 			string s_contentTypeId;
 
-			// An explicit ContentTypeID in the query string wins; otherwise the item's own content
-			// type is used, and failing that the list's first content type.
-			if (Page.Request.QueryString["ContentTypeID"] == null)
+			// A saved item always uses its own content type; otherwise an explicit ContentTypeID in
+			// the query string wins, and failing that the list's first content type.
+			if (Page.Request.QueryString["ContentTypeID"] == null || (ListItem != null && ListItem.ID > 0))
 			{
 				if (ListItem.ContentType == null)
 				{
