@@ -109,15 +109,7 @@ namespace Sysabex.WorkBoxTest.Feature
                     attributes.Add("Authorized", "True");
                     _manageModification(path, nodeName, attributes, write);
 
-                    attributes = new Dictionary<string, string>();
-                    attributes.Add("Assembly", "Microsoft.SharePoint, Version=12.0.0.0, Culture=neutral, PublicKeyToken=71e9bce111e9429c");
-                    attributes.Add("Namespace", "Microsoft.SharePoint");
-                    attributes.Add("TypeName", "*");
-                    attributes.Add("Authorized", "True");
-                    _manageModification(path, nodeName, attributes, write);
-
-                    // This narrows to the single SPWorkflow type, because the entry above only
-                    // covers the Microsoft.SharePoint namespace and not its sub-namespaces.
+                    // Of the SharePoint assembly only the single SPWorkflow type is authorized here.
                     attributes = new Dictionary<string, string>();
                     attributes.Add("Assembly", "Microsoft.SharePoint, Version=12.0.0.0, Culture=neutral, PublicKeyToken=71e9bce111e9429c");
                     attributes.Add("Namespace", "Microsoft.SharePoint.Workflow");
@@ -278,10 +270,20 @@ namespace Sysabex.WorkBoxTest.Feature
 
                 try
                 {
-                    // Remove relies on the collection finding an entry equal to this new instance.
+                    // Remove looks up the stored entry with the same owner, path and name.
                     // Any exception from Add or Remove is swallowed, so failures go unreported.
                     if (write) _webService.WebConfigModifications.Add(modification);
-                    else _webService.WebConfigModifications.Remove(modification);
+                    else
+                    {
+                        foreach (var existing in _webService.WebConfigModifications)
+                        {
+                            if (existing.Owner == modification.Owner && existing.Path == modification.Path && existing.Name == modification.Name)
+                            {
+                                _webService.WebConfigModifications.Remove(existing);
+                                break;
+                            }
+                        }
+                    }
                 }
                 catch { }
             }

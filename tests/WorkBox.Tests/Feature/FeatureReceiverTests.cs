@@ -46,7 +46,7 @@ namespace WorkBox.Tests.Feature
             receiver.FeatureActivated(new SPFeatureReceiverProperties());
 
             XmlDocument doc = WebConfig();
-            Assert.Equal(21, service.WebConfigModifications.Distinct().Count());
+            Assert.Equal(20, service.WebConfigModifications.Distinct().Count());
             AssertEachEntryOnce(doc);
             Assert.Equal("http://localhost:4973/WBPudelko/WindowsPudelkoService",
                 doc.SelectSingleNode("configuration/system.serviceModel/client/endpoint[@contract='IPudelko']/@address").Value);
@@ -60,7 +60,7 @@ namespace WorkBox.Tests.Feature
 
             XmlDocument doc = WebConfig();
             Assert.Empty(doc.SelectNodes(AssembliesPath).Cast<XmlNode>());
-            Assert.Equal(19, service.WebConfigModifications.Count);
+            Assert.Equal(18, service.WebConfigModifications.Count);
             AssertEachEntryOnce(doc);
         }
 
