@@ -141,6 +141,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
 
                     tc1.CssClass = "ms-formlabel";
                     tc2.CssClass = "ms-formbody";
+                    tblItem.Rows.Add(tr);
                 }
             }
 

@@ -98,6 +98,7 @@ namespace WorkBox.Tests.Pages
             Assert.Matches("Start.*Carol Clerk.*Review.*Send to approval.*Alice Admin.*Approval", Render(Get<Table>(page, "tblHistory")).Replace("\n", " "));
             Assert.Matches("Inicjalizacja.*Send to approval", Render(Get<System.Web.UI.HtmlControls.HtmlGenericControl>(page, "divHistory")).Replace("\n", " "));
             Assert.Equal("Approval", Get<Label>(page, "lblWorkflowStateName").Text);
+            Assert.NotEmpty(Get<Table>(page, "tblItem").Rows);
         }
 
         [Fact]
