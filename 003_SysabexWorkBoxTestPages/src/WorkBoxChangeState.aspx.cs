@@ -298,6 +298,7 @@ namespace Sysabex.WorkBoxTest.Pages
                             Label1.Text = Sysabex.WorkBoxTest.Pages.Resources.Sysabex_WorkBox_Pages_Resources.WBActionNotEnoughPriviliges;
                             phMain.Visible = false;
                             phFinish.Visible = true;
+                            actionNotExist = true;
                             return;
                         }
 

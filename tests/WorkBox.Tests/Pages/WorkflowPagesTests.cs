@@ -77,6 +77,8 @@ namespace WorkBox.Tests.Pages
             Call(page, "Page_Load");
             Assert.Equal(message, Get<Label>(page, "Label1").Text);
             Assert.False(Get<PlaceHolder>(page, "phMain").Visible);
+            Call(page, "button_Click");
+            Assert.Equal(message, Get<Label>(page, "Label1").Text);
         }
 
         [Fact]
