@@ -321,6 +321,14 @@ namespace Sysabex.WorkBoxTest.Pages
                     {
                         web.AllowUnsafeUpdates = true;
                         Guid deleteWorkflowGuid = new Guid(deleteWorkflow);
+                        // Returns null when no folder's config has this base id, and throws when
+                        // workBoxWorkflowsListId is still Guid.Empty; looked up before anything is
+                        // changed so that neither case leaves a partly deleted workflow.
+                        SPFolder folder = thisPage.GetFolderFromBaseID(deleteWorkflowGuid, web);
+                        if (folder == null)
+                        {
+                            return;
+                        }
                         SPList list = web.Lists[currentListId];
                         int aCount = list.WorkflowAssociations.Count;
                         // Runs backwards because removing an association shifts the indexes of
@@ -334,11 +342,6 @@ namespace Sysabex.WorkBoxTest.Pages
                         }
 
                         list.Update();
-
-                        // Returns null when no folder's config has this base id, or when
-                        // workBoxWorkflowsListId is still Guid.Empty; folder.Delete below then
-                        // throws.
-                        SPFolder folder = thisPage.GetFolderFromBaseID(deleteWorkflowGuid, web);
 
                         try
                         {
