@@ -928,11 +928,11 @@ namespace WBDesignerProto4
         {
             // The background starts half a marker height below the middle point's box and is twice
             // the marker width. Its height reaches down to the top of the name panel, which lies a
-            // full marker height below the middle point. So at 100% zoom it is 6.5 px tall and 26
+            // full marker height below the middle point. So at 100% zoom it is 13 px tall and 26
             // px wide.
             this.cnvBack.SetValue(Canvas.TopProperty, actionMiddleCanvasTop + actionMiddleHeight / 2);
             this.cnvBack.SetValue(Canvas.LeftProperty, actionMiddleCanvasLeft - actionMiddleWidth / 2);
-            this.cnvBack.Height = stackPanelActionNameCanvasTop - actionMiddleCanvasTop;
+            this.cnvBack.Height = stackPanelActionNameCanvasTop - (actionMiddleCanvasTop + actionMiddleHeight / 2);
             this.cnvBack.Width = actionMiddleWidth * 2;
         }
 
