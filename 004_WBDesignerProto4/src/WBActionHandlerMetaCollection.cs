@@ -19,8 +19,8 @@ namespace WBDesignerProto4
                 for (int i = 0; i < this.Count; i++)
                 { //porównanie ID
                     // Linear scan; returns the first handler with this ID, or null.
-                    if (this[i].ID.Equals(id))
-                        return this[i];
+                    if (base[i].ID.Equals(id))
+                        return base[i];
                 }
                 return null;
             }
@@ -37,8 +37,8 @@ namespace WBDesignerProto4
                 { //porównanie ID
                     // The position is mapped to an ID, so this finds the same handler as the ID
                     // indexer.
-                    if (this[i].ID.Equals(WBHelper.TranslatePositionToIndex(position)))
-                        return this[i];
+                    if (base[i].ID.Equals(WBHelper.TranslatePositionToIndex(position)))
+                        return base[i];
                 }
                 return null;
             }
