@@ -48,7 +48,7 @@ namespace WBDesignerProto4
         }
         /// <summary>
         /// Writes one WBActionPermission element that the loading constructor reads back. ActorName
-        /// goes in without escaping, so a quote or angle bracket in it yields markup that will not
+        /// is escaped, so a quote or angle bracket in it still yields markup that will
         /// load.
         /// </summary>
         public string GetXAML()
@@ -57,7 +57,7 @@ namespace WBDesignerProto4
             xaml += "<WBDesignerProto4:WBActionPermission";
             xaml += " GUID=\"" + this.GUID.ToString() + "\"";
             xaml += " ActionGUID=\"" + this.ActionGUID.ToString() + "\"";
-            xaml += " ActorName=\"" + this.ActorName + "\"";
+            xaml += " ActorName=\"" + System.Windows.Browser.HttpUtility.HtmlEncode(this.ActorName) + "\"";
             xaml += " ActorType=\"" + this.ActorType.ToString() + "\"";
             xaml += " PermissionType=\"" + this.PermissionType.ToString() + "\"";
             xaml += " />";
@@ -152,7 +152,7 @@ namespace WBDesignerProto4
             xaml += "<WBDesignerProto4:WBStateFieldPermission";
             xaml += " GUID=\"" + this.GUID.ToString() + "\"";
             xaml += " StateGUID=\"" + this.StateGUID.ToString() + "\"";
-            xaml += " ActorName=\"" + this.ActorName + "\"";
+            xaml += " ActorName=\"" + System.Windows.Browser.HttpUtility.HtmlEncode(this.ActorName) + "\"";
             xaml += " ActorType=\"" + this.ActorType.ToString() + "\"";
             xaml += " ActionType=\"" + this.ActionType.ToString() + "\"";
             xaml += " PermissionType=\"" + this.PermissionType.ToString() + "\"";
