@@ -82,6 +82,11 @@ namespace WBDesignerProto4
                 // The stored text is HTML-decoded before the operator search because GetValue
                 // HTML-encodes each operand when writing.
                 string input = System.Windows.Browser.HttpUtility.HtmlDecode(_activityMeta.Parameters[activityTypeParameter.Name]);
+                // GetValue wraps the whole condition in parentheses; drop them before splitting.
+                if ((input.Length > 1) && (input[0] == '(') && (input[input.Length - 1] == ')'))
+                {
+                    input = input.Substring(1, input.Length - 2);
+                }
                 WBActivityConditionHelper wbActivityConditionHelper = new WBActivityConditionHelper();
                 string regexPattern = WBLookupConditionType.Equals.GetStringValue();
                 // Square brackets make a character class, so this matches any single one of the
