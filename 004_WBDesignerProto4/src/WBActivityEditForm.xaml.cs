@@ -76,7 +76,7 @@ namespace WBDesignerProto4
         }
 
         // A value counts as clean only when a pass strips none of the five wrappers. Otherwise the
-        // method calls itself again, so nested wrappers come off layer by layer. For example,
+        // method calls itself again unless nothing is left, so nested wrappers come off layer by layer. For example,
         // "[.(@a=b)]" loses "[.", "(", "]", ")" and "@" in the first pass, leaving "a=b". The
         // second pass strips nothing and returns "a=b".
         if (fourthStep)
@@ -86,7 +86,7 @@ namespace WBDesignerProto4
                 if (firstStep)
                   isClean = true;
 
-        if (!isClean)
+        if (!isClean && value != "" && value != "[.]")
           value = CleanUpString(value);
 
         return value;
@@ -159,12 +159,12 @@ namespace WBDesignerProto4
                   // at the very start or end to be stripped.
                   if (left.IndexOf("'") == 0)
                     left = left.Remove(0, 1);
-                  if (left.IndexOf("'") == left.Length - 1)
+                  if (left.Length > 0 && left.IndexOf("'") == left.Length - 1)
                     left = left.Remove(left.Length - 1, 1);
 
                   if (right.IndexOf("'") == 0)
                     right = right.Remove(0, 1);
-                  if (right.IndexOf("'") == right.Length - 1)
+                  if (right.Length > 0 && right.IndexOf("'") == right.Length - 1)
                     right = right.Remove(right.Length - 1, 1);
 
 
@@ -256,8 +256,8 @@ namespace WBDesignerProto4
         {
           // Operator controls are hidden for plain parameters but shown again by the "Condition"
           // branch whenever that parameter is present, whatever its position in the list.
-          OperatorField.Visibility = System.Windows.Visibility.Collapsed;
-          OperatorLabel.Visibility = System.Windows.Visibility.Collapsed;
+          OperatorField.Visibility = newConditionControl.Visibility;
+          OperatorLabel.Visibility = newConditionControl.Visibility;
           atp.Value = WBHelper.DecodeNewLineChar(atp.Value);
           WBActivityParameterEditForm pef = new WBActivityParameterEditForm(atp, activityMeta, this);
 
@@ -303,8 +303,10 @@ namespace WBDesignerProto4
           OperatorLabel.Visibility = System.Windows.Visibility.Visible;
 
 
-          stackPanelParametersOut.Visibility = System.Windows.Visibility.Collapsed;
-          stackPanelParametersIn.Visibility = System.Windows.Visibility.Collapsed;
+          if (outParametersCount == 0)
+            stackPanelParametersOut.Visibility = System.Windows.Visibility.Collapsed;
+          if (inParametersCount == 0)
+            stackPanelParametersIn.Visibility = System.Windows.Visibility.Collapsed;
 
           newConditionControl.Visibility = System.Windows.Visibility.Visible;
 

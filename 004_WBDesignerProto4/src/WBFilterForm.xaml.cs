@@ -435,7 +435,7 @@ namespace WBDesignerProto4
                                     {
                                         values[1] = values[1].Remove(0, 1);
                                     }
-                                    if (values[1].IndexOf("'") == values[1].Length - 1)
+                                    if (values[1].Length > 0 && values[1].IndexOf("'") == values[1].Length - 1)
                                     {
                                         values[1] = values[1].Remove(values[1].Length - 1, 1);
                                     }

@@ -856,7 +856,7 @@ namespace WBDesignerProto4 {
                                     if (fieldNameValue[1].IndexOf("'") == 0) {
                                         fieldNameValue[1] = fieldNameValue[1].Remove(0, 1);
                                     }
-                                    if (fieldNameValue[1].IndexOf("'") == fieldNameValue[1].Length - 1) {
+                                    if (fieldNameValue[1].Length > 0 && fieldNameValue[1].IndexOf("'") == fieldNameValue[1].Length - 1) {
                                         fieldNameValue[1] = fieldNameValue[1].Remove(fieldNameValue[1].Length - 1, 1);
                                     }
                                     conditionHelper.FieldInternalName = fieldNameValue[0];
