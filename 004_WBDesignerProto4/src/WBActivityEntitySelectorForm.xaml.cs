@@ -56,6 +56,8 @@ namespace WBDesignerProto4
 
         private void WBWebServiceClient_RetrievedLookupChildNodes(object sender, WBWebResponse_LookupNodesRetrievedEventArgs e)
         {
+            WBWebServiceClient.RetrievedLookupChildNodes -= new System.EventHandler<WBWebResponse_LookupNodesRetrievedEventArgs>(WBWebServiceClient_RetrievedLookupChildNodes);
+
             if (e.ChildTreeNodes != null && e.ChildTreeNodes.Count > 0)
             {
                 bool found = false;

@@ -131,6 +131,7 @@ namespace WBDesignerProto4
             if (!_treeNodesRetrieved)
             {
                 _treeNodesRetrieved = true; 
+                WBWebServiceClient.RetrievedLookupChildNodes -= new EventHandler<WBWebResponse_LookupNodesRetrievedEventArgs>(WBWebServiceClient_RetrievedLookupChildNodes);
                 if (e.ChildTreeNodes != null && e.ChildTreeNodes.Count > 0)
                 {
                     foreach (WBTreeNode currNode in e.ChildTreeNodes)

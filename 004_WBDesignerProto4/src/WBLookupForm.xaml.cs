@@ -261,6 +261,7 @@ namespace WBDesignerProto4 {
                                         _treeControl.Root = treeLeafControl;
                                         _treeControl.UpdateTree();
                                         _treeControlRootFound = true;
+                                        WBWebServiceClient.RetrievedLookupChildNodes -= new EventHandler<WBWebResponse_LookupNodesRetrievedEventArgs>(WBWebServiceClient_RetrievedLookupChildNodes);
                                         // Clearing the listener makes any later reply ignore this
                                         // tree, so the root is added only once.
                                         WBWebServiceClient.ListeningTreeControl = null;
