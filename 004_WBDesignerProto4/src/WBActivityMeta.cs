@@ -162,12 +162,11 @@ namespace WBDesignerProto4
             }
             else
             {
-                result += @" " + WBHelper.cTypeNamePropertyName + @"=""""""";
+                result += @" " + WBHelper.cTypeNamePropertyName + @"=""""";
             }            
 
-            // Unlike the type name above, this line dereferences ActivityType without a null
-            // check, so a null type throws here.
-            result += @" TypeNamespaceName=""" + this.ActivityType.NamespaceName + @"""";
+            // Like the type name above, a null type writes an empty namespace name.
+            result += @" TypeNamespaceName=""" + (this.ActivityType != null ? this.ActivityType.NamespaceName : "") + @"""";
 
             result += @" " + WBHelper.cNextActivityGuid + @"=""" + this.NextActivityGuid.ToString() + @"""";
 
@@ -206,6 +205,7 @@ namespace WBDesignerProto4
                 string resultFilter = "";
                 bool isFilter = false;
 
+                if (this.ActivityType != null)
                 foreach (WBActivityTypeParameter activityTypeParameter in this.ActivityType.ParameterList)
                 {
                     if (activityTypeParameter.Name == parameter.Key)
