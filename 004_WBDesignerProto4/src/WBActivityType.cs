@@ -40,6 +40,7 @@ namespace WBDesignerProto4
             this.Value = value;
             this.Description = description;
             this.Type = type;
+            this.ValueOptions = ValueOptions;
             this.RootPath = rootPath;
             this.AllowChildrenTypes = allowChildrenTypes;
             this.SelectableTypes = selectableTypes;
