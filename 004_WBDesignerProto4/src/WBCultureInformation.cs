@@ -457,11 +457,12 @@ INT_HDR_WBPERMISSIONALLOWALLTEXT:Wszystkim użytkownikom
                             }
                         }
                         fileStream.Close();
+                        WBLocalizationFileHeader.ReadHeader(folderForApp.OpenFile("wbdlocal.txt", FileMode.Open, FileAccess.Read, FileShare.Read));
                     }
                 }
                 {
-                    // The culture name comes from the static header fields set by the last
-                    // ReadHeader call, not from the file parsed just above.
+                    // The culture name comes from the static header fields set by the
+                    // ReadHeader call on the file parsed just above.
                     string cultureCode = WBLocalizationFileHeader.CultureCode;
                     _culture = new CultureInfo(cultureCode);
                     // The list is in file order and can be empty.
@@ -533,7 +534,7 @@ INT_HDR_WBPERMISSIONALLOWALLTEXT:Wszystkim użytkownikom
                         string line = reader.ReadLine();
                         // IndexOf('.') == 0 means the line starts with a dot. A dot found later in
                         // the line does not count.
-                        if (line.IndexOf('.') == 0)
+                        if (line != null && line.IndexOf('.') == 0)
                         {
                             switch (i)
                             {
