@@ -272,11 +272,11 @@ namespace WBDesignerProto4
                         return;
                     }
 
-                    WBWebServiceClient.LoadWorkflow(true);
-                    // The handler is attached after the request and again on every click, so
-                    // repeated loads add duplicate subscriptions and LoadXAML then runs once per
-                    // subscription.
+                    // The handler is detached before it is attached again, so repeated loads keep
+                    // a single subscription and LoadXAML runs once per response.
+                    WBWebServiceClient.WorkflowXAMLDescription -= new EventHandler<WBWebResponse_LoadWorkflowEventArgs>(this.WBWebServiceClient_WorkflowXAMLDescription);
                     WBWebServiceClient.WorkflowXAMLDescription += new EventHandler<WBWebResponse_LoadWorkflowEventArgs>(this.WBWebServiceClient_WorkflowXAMLDescription);
+                    WBWebServiceClient.LoadWorkflow(true);
                 }
 
                 e.Handled = true;

@@ -147,6 +147,7 @@ namespace WBDesignerProto4
 
         static void WBWebServiceClient_WorkflowXAMLDescription(object sender, WBWebResponse_LoadWorkflowEventArgs e)
         {
+            WBWebServiceClient.WorkflowXAMLDescription -= new EventHandler<WBWebResponse_LoadWorkflowEventArgs>(WBWebServiceClient_WorkflowXAMLDescription);
             WBObjectManager.LoadXAML(e.XAMLDescription);
         }
         
