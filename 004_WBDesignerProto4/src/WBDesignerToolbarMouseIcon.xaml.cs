@@ -12,8 +12,8 @@ namespace WBDesignerProto4
         Control _control;
 
         /// <summary>
-        /// Each set adds another control to cnvIconPlace without removing the previous one; a
-        /// button type other than State or Action re-adds the last control.
+        /// Each set replaces the control in cnvIconPlace; a button type other than State or
+        /// Action leaves no control.
         /// </summary>
         public WBDesignerToolbarButtonType DesignerToolbarButtonType
         {
@@ -25,6 +25,12 @@ namespace WBDesignerProto4
             {
                 _wbDesignerToolbarButtonType = value;
 
+                if (_control != null)
+                {
+                    this.cnvIconPlace.Children.Remove(_control);
+                    this._control = null;
+                }
+
                 if (_wbDesignerToolbarButtonType == WBDesignerToolbarButtonType.State)
                 {
                     this._control = new WBDesignerToolbarStateMouseControl();
@@ -35,12 +41,15 @@ namespace WBDesignerProto4
                     this._control = new WBDesignerToolbarActionMouseControl();
                 }
 
-                this.cnvIconPlace.Children.Add(_control);
-                // Inside a Canvas, alignment and margin are not used for layout; the child sits at
-                // its own Canvas.Left/Top, which defaults to 0,0.
-                _control.HorizontalAlignment = HorizontalAlignment.Left;
-                _control.VerticalAlignment = VerticalAlignment.Top;
-                _control.Margin = new Thickness(0, 0, 0, 0);
+                if (_control != null)
+                {
+                    this.cnvIconPlace.Children.Add(_control);
+                    // Inside a Canvas, alignment and margin are not used for layout; the child sits at
+                    // its own Canvas.Left/Top, which defaults to 0,0.
+                    _control.HorizontalAlignment = HorizontalAlignment.Left;
+                    _control.VerticalAlignment = VerticalAlignment.Top;
+                    _control.Margin = new Thickness(0, 0, 0, 0);
+                }
             }
         }
         public WBDesignerToolbarMouseIcon()
