@@ -55,6 +55,11 @@ namespace WBDesignerProto4
         {
             // The full set is collected before the caller's collection is cleared, so a failure
             // while collecting leaves it unchanged.
+            // With no shared field collection no controls were built, so nothing is saved.
+            if (_fields == null)
+            {
+                return;
+            }
             WBFieldPermissionMetaCollection tempPermissions = new WBFieldPermissionMetaCollection();
             foreach (UIElement ctrl in FieldsStack.Children)
             {
@@ -66,9 +71,20 @@ namespace WBDesignerProto4
                     tempPermissions.AddRange(actioncontrol.FieldPermissions);
                 }
             }
+            // Permissions for fields that have no control on this form are kept as they are.
+            WBFieldPermissionMetaCollection keptPermissions = new WBFieldPermissionMetaCollection();
+            keptPermissions.AddRange(_fieldPermissions);
+            foreach (WBListField field in _fields)
+            {
+                foreach (var shown in _fieldPermissions.GetPermissionsForField(field.FieldInternalName))
+                {
+                    keptPermissions.Remove(shown);
+                }
+            }
             // The caller's collection is cleared and refilled in place, so other holders of it see
             // the saved permissions.
             _fieldPermissions.Clear();
+            _fieldPermissions.AddRange(keptPermissions);
             _fieldPermissions.AddRange(tempPermissions);
         }
         #endregion
