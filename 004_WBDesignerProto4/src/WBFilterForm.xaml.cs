@@ -371,7 +371,7 @@ namespace WBDesignerProto4
                     cleaned = true;
                 }
 
-                if (!cleaned)
+                if (!cleaned && value != "" && value != "[.]")
                 {
                     value = CleanUpString(value);
                 }

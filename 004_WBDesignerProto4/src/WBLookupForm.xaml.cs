@@ -811,7 +811,7 @@ namespace WBDesignerProto4 {
                         }
                     }
                 }
-                if(!cleaned) {
+                if(!cleaned && value != "" && value != "[.]") {
                     value = CleanUpString(value);
                 }
                 return value;
