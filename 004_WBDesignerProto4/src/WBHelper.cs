@@ -334,9 +334,10 @@ namespace WBDesignerProto4
 			// All "../" segments are removed, and what remains is appended after a single leading
 			// slash.
 			string relativeUriInCross = "/" + relativeUri.Replace("../", "");
-			for (int i = baseCharArray.Length - 1; i >= 0; i--)
+			string baseRoot = baseUri.GetLeftPart(UriPartial.Authority);
+			for (int i = baseCharArray.Length; i >= baseRoot.Length; i--)
 			{
-				if (baseCharArray[i] == '/')
+				if (i < baseCharArray.Length && baseCharArray[i] == '/')
 				{
 					levelCharSlashCount--;
 				}
@@ -345,6 +346,10 @@ namespace WBDesignerProto4
 					result = baseUri.ToString().Substring(0, i) + relativeUriInCross;
 					break;
 				}
+			}
+			if (result == "")
+			{
+				result = baseRoot + relativeUriInCross;
 			}
 			return new Uri(result);
 		}
