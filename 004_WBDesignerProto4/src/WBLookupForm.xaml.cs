@@ -199,7 +199,7 @@ namespace WBDesignerProto4 {
                     // This drops the last segment to get the parent path. For example,
                     // "/SharePoint/Lists" gives "/SharePoint/". Children of the parent are
                     // requested so the root node itself can be picked from the reply.
-                    string pathToTreeControlParent = lookupMeta.EntityMeta.RootPath.Replace(pathNodes[pathNodes.Length - 1], "");
+                    string pathToTreeControlParent = lookupMeta.EntityMeta.RootPath.Substring(0, lookupMeta.EntityMeta.RootPath.Length - pathNodes[pathNodes.Length - 1].Length);
                     _treeControlRootFound = false;
                     // Only the tree registered here accepts the reply in
                     // WBWebServiceClient_RetrievedLookupChildNodes.
