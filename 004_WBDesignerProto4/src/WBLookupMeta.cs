@@ -99,14 +99,14 @@ namespace WBDesignerProto4
        
  
         /// <summary>
-        /// DisplayName and Path are written unescaped.
+        /// DisplayName is written escaped; Path is held encoded already, so it is written as stored.
         /// </summary>
         public string GetXAML()
         {
             string xaml = "";
             xaml += "<WBDesignerProto4:WBLookup";
             xaml += " GUID=\"" + this.GUID.ToString() + "\"";
-            xaml += " DisplayName=\"" + this.DisplayName + "\"";
+            xaml += " DisplayName=\"" + System.Windows.Browser.HttpUtility.HtmlEncode(this.DisplayName) + "\"";
             xaml += " Path=\"" + this.Path + "\"";
             xaml += " Type=\"" + this.Type.ToString() + "\"";
             xaml += " ValueType=\"" + this.ValueType.ToString() + "\"";
