@@ -185,6 +185,7 @@ namespace WBDesignerProto4
         {
             // The display text is re-applied after each layout pass so a layout change cannot
             // leave the box showing other text.
+            this.TextBox.LayoutUpdated -= new EventHandler(TextBox_LayoutUpdated);
             this.TextBox.LayoutUpdated += new EventHandler(TextBox_LayoutUpdated);
             this.TextBox.Text = _displayedText;
             this.TextBox.UpdateLayout();
