@@ -411,17 +411,16 @@ namespace WBDesignerProto4
 		public static WBLookupMeta GetLookupMetaFromLookupString(string stringWithLookup)
 		{
 			WBLookupMeta lookupMeta = null;
-			// The colon and the closing brace are optional in the pattern, but only "[€L:" and "]"
-			// are stripped before new Guid is called. A match without the colon could still fail
-			// to parse and throw.
+			// The colon and the closing brace are optional in the pattern; both are stripped with
+			// the prefix and bracket before new Guid is called.
 			string regex = @"\[€L:?([0-9a-fA-F]){8}(-([0-9a-fA-F]){4}){3}-([0-9a-fA-F]){12}}?\]";
 			System.Text.RegularExpressions.MatchCollection matches = System.Text.RegularExpressions.Regex.Matches(stringWithLookup, regex);
 			if (matches.Count > 0)
 			{
 				System.Text.RegularExpressions.Match match = matches[0];
 				string matchValue = match.Value;
-				matchValue = matchValue.Replace("[€L:", "");
-				matchValue = matchValue.Replace("]", "");
+				matchValue = matchValue.Replace("[€L:", "").Replace("[€L", "");
+				matchValue = matchValue.Replace("]", "").Replace("}", "");
 				Guid guidLookup = new Guid(matchValue);
 				if (guidLookup != Guid.Empty)
 				{
@@ -449,8 +448,8 @@ namespace WBDesignerProto4
 				foreach (System.Text.RegularExpressions.Match match in matches)
 				{
 					string matchValue = match.Value;
-					matchValue = matchValue.Replace("[€L:", "");
-					matchValue = matchValue.Replace("]", "");
+					matchValue = matchValue.Replace("[€L:", "").Replace("[€L", "");
+					matchValue = matchValue.Replace("]", "").Replace("}", "");
 					Guid guidLookup = new Guid(matchValue);
 					if (guidLookup != Guid.Empty)
 					{

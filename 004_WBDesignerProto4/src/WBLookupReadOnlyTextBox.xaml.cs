@@ -147,8 +147,8 @@ namespace WBDesignerProto4
                         
                         string lookupGuid = internalText.Substring(m.Index, m.Length);
 
-                        lookupGuid = lookupGuid.Replace("[€L:", "");
-                        lookupGuid = lookupGuid.Replace("]", "");
+                        lookupGuid = lookupGuid.Replace("[€L:", "").Replace("[€L", "");
+                        lookupGuid = lookupGuid.Replace("]", "").Replace("}", "");
 
                         Guid g = new Guid(lookupGuid);
                         if (g != Guid.Empty)
@@ -160,7 +160,7 @@ namespace WBDesignerProto4
                             if (meta != null)
                             {
                                 listResult.Add("[" + meta.DisplayName + "]");
-                                previousIndex += WBConstants.LOOKUP_GUID_INTERNAL_REPRESENTATION_LENGTH;
+                                previousIndex += m.Length;
                             }
                         }
 

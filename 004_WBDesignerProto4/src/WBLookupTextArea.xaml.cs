@@ -191,10 +191,10 @@ namespace WBDesignerProto4
                 var lookupItemIdString =
                     orString.Substring(m.Index, m.Length);
 
-                // Only the prefix and bracket are stripped; the rest must parse as a Guid or the
-                // constructor throws.
-                lookupItemIdString = lookupItemIdString.Replace("[€L:", "");
-                lookupItemIdString = lookupItemIdString.Replace("]", "");
+                // The prefix (with or without its colon), brace and bracket are stripped; the rest
+                // must parse as a Guid or the constructor throws.
+                lookupItemIdString = lookupItemIdString.Replace("[€L:", "").Replace("[€L", "");
+                lookupItemIdString = lookupItemIdString.Replace("]", "").Replace("}", "");
 
                 // The Guid constructor accepts the hyphenated 36-character form left after
                 // stripping.
@@ -230,18 +230,17 @@ namespace WBDesignerProto4
                         WBLookupControl newLookupControl = new WBLookupControl(lookupMeta);
                         orList.Add(newLookupControl);
 
-                        // Advance past the whole reference: 8+4+4+4+12 = 32 hex digits, plus 4
-                        // hyphens, the 4-character "[€L:" prefix and the closing "]", gives 41
-                        // characters. If the lookup is not found, lastIndex stays at the match
-                        // start, so the reference is kept as plain text in the next segment.
-                        lastIndex = lastIndex + 8 + 4 + 4 + 4 + 12 + 9;
+                        // Advance past the whole reference. If the lookup is not found, lastIndex
+                        // stays at the match start, so the reference is kept as plain text in the
+                        // next segment.
+                        lastIndex = lastIndex + m.Length;
                     }
                 }
                 else
                 {
-                    // An all-empty id is dropped from the text: the same 41 characters are skipped
-                    // and no control is inserted.
-                    lastIndex = lastIndex + 8 + 4 + 4 + 4 + 12 + 9;
+                    // An all-empty id is dropped from the text: the whole reference is skipped and
+                    // no control is inserted.
+                    lastIndex = lastIndex + m.Length;
                 }
             }
 

@@ -74,8 +74,8 @@ namespace WBDesignerProto4
 				// the token text is kept and becomes part of the next plain text item.
 				cursor = m.Index;
 				string guidFromString = input.Substring(m.Index, m.Length);
-				guidFromString = guidFromString.Replace("[€L:", "");
-				guidFromString = guidFromString.Replace("]", "");
+				guidFromString = guidFromString.Replace("[€L:", "").Replace("[€L", "");
+				guidFromString = guidFromString.Replace("]", "").Replace("}", "");
 				Guid g = new Guid(guidFromString);
 				if (g != Guid.Empty)
 				{
@@ -89,9 +89,8 @@ namespace WBDesignerProto4
 						lm.ActivityParameterEditForm = ActivityParameterEditForm;
 						WBLookupControl control = new WBLookupControl(lm);
 						texts.Add(control);
-						// The cursor skips the token. 41 is the length of "[€L:" plus a
-						// 36-character GUID plus "]".
-						cursor = cursor + 41;
+						// The cursor skips the token.
+						cursor = cursor + m.Length;
 					}
 				}
 			}
