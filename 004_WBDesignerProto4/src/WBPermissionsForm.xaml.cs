@@ -127,6 +127,8 @@ namespace WBDesignerProto4
 
         /*--------------------------------------------------------------------------*/
 
+        int _pendingSearches;
+
         void GetActors()
         {
             string queryString = QueryTextBox.Text;
@@ -138,10 +140,10 @@ namespace WBDesignerProto4
 
                 LoadingDataMask.Visibility = Visibility.Visible;
 
-                // A new handler is attached on every search, so after several searches one
-                // response runs this form's handler several times, and the handler stays on the
-                // shared client after the form is gone.
-                WBWebServiceClient.RetrievedActors += new EventHandler<WBWebResponse_GetActorsEventArgs>(WBWebServiceClient_RetrievedActors);
+                // The handler is attached while searches are pending and detached when the last
+                // response arrives, so it does not stay on the shared client.
+                if (_pendingSearches++ == 0)
+                    WBWebServiceClient.RetrievedActors += new EventHandler<WBWebResponse_GetActorsEventArgs>(WBWebServiceClient_RetrievedActors);
             }
         }
 
@@ -149,6 +151,9 @@ namespace WBDesignerProto4
 
         void WBWebServiceClient_RetrievedActors(object sender, WBWebResponse_GetActorsEventArgs e)
         {
+            if (--_pendingSearches == 0)
+                WBWebServiceClient.RetrievedActors -= new EventHandler<WBWebResponse_GetActorsEventArgs>(WBWebServiceClient_RetrievedActors);
+
             // The last response replaces the found actors; results are not merged.
             _actors = e.ActorCollection;
 
