@@ -205,6 +205,7 @@ namespace WBDesignerProto4
             // request child nodes
             WBWebServiceClient.GetLookupChildrenNodes(leafControl.GetPath());
             // add event listener to continue processing after nodes have been retrieved
+            WBWebServiceClient.RetrievedLookupChildNodes -= new EventHandler<WBWebResponse_LookupNodesRetrievedEventArgs>(WBWebServiceClient_RetrievedLookupChildNodes);
             WBWebServiceClient.RetrievedLookupChildNodes += new EventHandler<WBWebResponse_LookupNodesRetrievedEventArgs>(WBWebServiceClient_RetrievedLookupChildNodes);
         }
 
@@ -218,6 +219,8 @@ namespace WBDesignerProto4
         /// </summary>
         private void WBWebServiceClient_RetrievedLookupChildNodes(object sender, WBWebResponse_LookupNodesRetrievedEventArgs e)
         {
+            WBWebServiceClient.RetrievedLookupChildNodes -= new EventHandler<WBWebResponse_LookupNodesRetrievedEventArgs>(WBWebServiceClient_RetrievedLookupChildNodes);
+
             // hide mask
             if (_treeLeafMeta.ParentTreeControl.ParentForm != null)
             {
@@ -292,7 +295,7 @@ namespace WBDesignerProto4
                 
                 // if this is a list we need to get all child nodes recursively to all list items
                 // this is so we can mark selected list items in the future for the GetItemById method in SPServices
-                if (this.TreeLeafMeta.treeNode.Type == WBTreeNodeType.List && !TreeLeafMeta.HasChildNodes())
+                if (this.TreeLeafMeta.treeNode.Type == WBTreeNodeType.List && TreeLeafMeta.HasChildNodes())
                 {
                     // For a list, each ListItem child is loaded in turn, so the list's items can
                     // be marked as selected later.
@@ -300,7 +303,7 @@ namespace WBDesignerProto4
                     {
                         if (leafMeta.treeNode.Type == WBTreeNodeType.ListItem)
                         {
-                            GetChildNodes(leafMeta.TreeLeafControl);
+                            leafMeta.TreeLeafControl.GetChildNodes(leafMeta.TreeLeafControl);
                         }
                     }
                     // Puts the selector bar back on the list after the item loads have been sent.
@@ -666,6 +669,7 @@ namespace WBDesignerProto4
         public void AddToChildren(WBTreeLeafMeta leafMeta)
         {
             WBTreeLeafControl newControl = new WBTreeLeafControl(leafMeta, this);
+            _treeLeafMeta.ParentTreeControl.TreeLeafControlCollection.Remove(newControl);
 
             int currentLeafIndex = _treeLeafMeta.ParentTreeControl.TreeLeafControlCollection.IndexOf(this);
 
