@@ -207,14 +207,14 @@ namespace WBDesignerProto4
             }
 
             // Check the workflow saving result
-            string result = e.Result.ToString();
+            string result = (e.Error == null) ? e.Result.ToString() : e.Error.Message;
 
             // The save counts as successful only when the reply starts with "ok", in any letter
             // case. "OK: saved" passes; " ok" with a leading space, or "saved ok", is treated as
             // an error.
-            if (result.ToLower().IndexOf("ok") != 0)
+            if (e.Error != null || result.ToLower().IndexOf("ok") != 0)
             {
-                WBWorkflowActionsDialogWindows.ShowError(WBInterfaceCultureVariables.WBICVDesignerMessages.WorkflowSavingError + ": " + e.Error.Message);
+                WBWorkflowActionsDialogWindows.ShowError(WBInterfaceCultureVariables.WBICVDesignerMessages.WorkflowSavingError + ": " + result);
             }
             else
             {
