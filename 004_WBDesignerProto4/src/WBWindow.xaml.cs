@@ -892,7 +892,7 @@ namespace WBDesignerProto4
 
                 UIElement item = sender as UIElement;
 
-                item.CaptureMouse();
+                item.ReleaseMouseCapture();
 
                 originalX = -1;
                 originalY = -1;
