@@ -164,6 +164,15 @@ namespace WBDesignerProto4
             {
                 return;
             }
+            // Only one move animation runs at a time. Setting the stop flag makes the running
+            // bw_DoWork report 100 and return, which snaps the previous state to its final spot;
+            // this one starts when that worker has completed.
+            if (bw.IsBusy)
+            {
+                StopAnimateStateMoveWithoutDoubleAnimation = true;
+                _restartAnimateStateMove = true;
+                return;
+            }
             this._stateControl = _stateControl;
             double controlX = (double)_stateControl.GetValue(Canvas.LeftProperty);
             double controlY = (double)_stateControl.GetValue(Canvas.TopProperty);
@@ -185,17 +194,6 @@ namespace WBDesignerProto4
 
             List<WBActionMeta> actionControlCollection = WBObjectManager.wbActionMetaCollection.FindActions(_stateControl.wbStateMeta.GUID);
             this._actionControlCollection = actionControlCollection;
-            // Only one move animation runs at a time. Setting the stop flag makes the running
-            // bw_DoWork report 100 and return, which snaps the previous state to its final spot
-            // before this one starts.
-            if (bw.IsBusy)
-            {
-                StopAnimateStateMoveWithoutDoubleAnimation = true;
-            }
-            while (bw.IsBusy)
-            {
-                //wait for StopAnimateStateMoveWithoutDoubleAnimation = true to make bw not busy
-            }
             // The flag is cleared before the new run; otherwise the new worker would stop after
             // its first tick.
             StopAnimateStateMoveWithoutDoubleAnimation = false;
@@ -264,8 +262,14 @@ namespace WBDesignerProto4
             }
         }
 
+        private bool _restartAnimateStateMove;
         private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (_restartAnimateStateMove)
+            {
+                _restartAnimateStateMove = false;
+                AnimateStateMoveWithoutDoubleAnimation();
+            }
         }
 
         private void AnimateStateResizeWithoutDoubleAnimation()
@@ -273,6 +277,14 @@ namespace WBDesignerProto4
             WBStateControl _stateControl = _wbStateControlToResizeOLD;
             if (_stateControl == null)
             {
+                return;
+            }
+            // Same one-at-a-time rule as the move animation: any running resize is told to finish
+            // at 100 before a new one starts.
+            if (_resizeAnimateBw.IsBusy)
+            {
+                StopAnimateStateResizeWithoutDoubleAnimation = true;
+                _restartAnimateStateResize = true;
                 return;
             }
             _resizeAnimateStateControl = _stateControl;
@@ -283,16 +295,6 @@ namespace WBDesignerProto4
            
             List<WBActionMeta> actionControlCollection = WBObjectManager.wbActionMetaCollection.FindActions(_stateControl.wbStateMeta.GUID);
             this._resizeAnimateActionControlCollection = actionControlCollection;
-            // Same one-at-a-time rule as the move animation: any running resize is told to finish
-            // at 100 before a new one starts.
-            if (_resizeAnimateBw.IsBusy)
-            {
-                StopAnimateStateResizeWithoutDoubleAnimation = true;
-            }
-            while (_resizeAnimateBw.IsBusy)
-            {
-                //wait for StopAnimateStateResizeWithoutDoubleAnimation = true to make _resizeAnimateBw not busy
-            }
             StopAnimateStateResizeWithoutDoubleAnimation = false;
             _resizeAnimateBw.RunWorkerAsync();
         }
@@ -345,8 +347,14 @@ namespace WBDesignerProto4
             }
         }
 
+        private bool _restartAnimateStateResize;
         private void _resizeAnimateBw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (_restartAnimateStateResize)
+            {
+                _restartAnimateStateResize = false;
+                AnimateStateResizeWithoutDoubleAnimation();
+            }
         }
 
         WBActionControl _actionToMove;
@@ -605,6 +613,12 @@ namespace WBDesignerProto4
             {
                 return;
             }
+            if (_actionBreakPointAnimateBw.IsBusy)
+            {
+                StopAnimateActionBreakPointWithoutDoubleAnimation = true;
+                _restartAnimateActionBreakPoint = true;
+                return;
+            }
             _actionBreakPointToAnimate = actionBreakPointControl;
             double controlX = (double)actionBreakPointControl.GetRealXCenterPositionOnActionControl();
             double controlY = (double)actionBreakPointControl.GetRealYCenterPositionOnActionControl();
@@ -621,14 +635,6 @@ namespace WBDesignerProto4
             moveY = controlY - Y;
             this._actionBreakPointMoveX = moveX;
             this._actionBreakPointMoveY = moveY;
-            if (_actionBreakPointAnimateBw.IsBusy)
-            {
-                StopAnimateActionBreakPointWithoutDoubleAnimation = true;
-            }
-            while (_actionBreakPointAnimateBw.IsBusy)
-            {
-                //wait for StopAnimateActionBreakPointWithoutDoubleAnimation = true to make _actionBreakPointAnimateBw not busy
-            }
             StopAnimateActionBreakPointWithoutDoubleAnimation = false;
             _actionBreakPointAnimateBw.RunWorkerAsync();
         }
@@ -669,8 +675,14 @@ namespace WBDesignerProto4
             double dY = _actionBreakPointMoveY * (1 - ((double)(e.ProgressPercentage) / 100.0));
             _actionBreakPointToAnimate.ParentActionControl.RenderActionMove(ViewX, ViewY, ViewZ, dX, dY, WBActionMoveType.MoveBreakPoint, _actionBreakPointToAnimate);
         }
+        private bool _restartAnimateActionBreakPoint;
         private void _actionBreakPointBw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (_restartAnimateActionBreakPoint)
+            {
+                _restartAnimateActionBreakPoint = false;
+                AnimateActionBreakPointMoveWithoutDoubleAnimation();
+            }
         }
 
 
