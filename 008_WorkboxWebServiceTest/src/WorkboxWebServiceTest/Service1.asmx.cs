@@ -74,9 +74,9 @@ namespace WorkboxWebServiceTest
                             String AdminLink = WBUrlHelper.GetFullUrl(wbTestList.ParentWeb.Site, Context.Request.Url.ToString(), wbTestList.ParentWeb.ServerRelativeUrl + "/_layouts/WorkBoxTestAdministration.aspx?List={" + wbTestList.ID.ToString() + "}");
 
                             ret = @"<Workflow>
-    <Name>" + wbWorkflowFolder.Name + @"</Name>
-    <Description>" + wbData.Description + @"</Description>
-    <LinkToListWorkBoxAdministration>" + AdminLink + @"</LinkToListWorkBoxAdministration>
+    <Name>" + System.Security.SecurityElement.Escape(wbWorkflowFolder.Name) + @"</Name>
+    <Description>" + System.Security.SecurityElement.Escape(wbData.Description) + @"</Description>
+    <LinkToListWorkBoxAdministration>" + System.Security.SecurityElement.Escape(AdminLink) + @"</LinkToListWorkBoxAdministration>
     <CultureInfo>" + web.Locale.ToString() + @"</CultureInfo>
     <WBVersion>1.0.0.10</WBVersion>
     <ListID>" + wbTestList.ID.ToString() + @"</ListID>
@@ -105,6 +105,11 @@ namespace WorkboxWebServiceTest
         public string SaveWorkflow(string workflowParams, string workflowStates)
         {
             string ret = string.Empty;
+
+            if (!SPContext.Current.Web.DoesUserHavePermissions(SPBasePermissions.ManageLists))
+            {
+                return "Error: Access denied.";
+            }
 
             Guid siteID = SPContext.Current.Web.Site.ID;
             Guid webID = SPContext.Current.Web.ID;
@@ -267,6 +272,12 @@ namespace WorkboxWebServiceTest
         {
             bool doStop = false;
             string ret = string.Empty;
+
+            if (!SPContext.Current.Web.DoesUserHavePermissions(SPBasePermissions.ManageLists))
+            {
+                return "Error: Access denied.";
+            }
+
             Guid siteID = SPContext.Current.Web.Site.ID;
             Guid webID = SPContext.Current.Web.ID;
 
@@ -730,7 +741,7 @@ namespace WorkboxWebServiceTest
                                     SPField wbListField = wbList.Fields[i];
                                     if (wbListField.Hidden == false && wbListField.ReadOnlyField == false && wbListField.Type != SPFieldType.Attachments)
                                     {
-                                        fields += "<Field Name=\"" + wbListField.InternalName + "\" Title=\"" + wbListField.Title + "\"/>";
+                                        fields += "<Field Name=\"" + System.Security.SecurityElement.Escape(wbListField.InternalName) + "\" Title=\"" + System.Security.SecurityElement.Escape(wbListField.Title) + "\"/>";
                                     }
                                 }
 

@@ -130,6 +130,7 @@ namespace Microsoft.SharePoint
             RootFolder = web.RootFolder;
             Properties = web.Properties;
             features = web.Features;
+            roleAssignments = web.RoleAssignments;
             this.userLogin = userLogin;
         }
 

@@ -57,6 +57,16 @@ namespace WorkBox.Tests.WebService
         }
 
         [Fact]
+        public void SaveAndAssociateRefuseAUserWithoutManageLists()
+        {
+            StandIn.Request("http://127.0.0.1:8080/_layouts/Service1.asmx", "bob");
+            string saved = service.LoadWorkflow(WorkflowId);
+            Assert.Equal("Error: Access denied.", service.SaveWorkflow(WorkflowId, DesignerDocument));
+            Assert.Equal("Error: Access denied.", service.AssociateWorkflow(WorkflowId));
+            Assert.Equal(saved, service.LoadWorkflow(WorkflowId));
+        }
+
+        [Fact]
         public void UnknownWorkflowIdAnswersTheCodesErrors()
         {
             string unknown = Guid.NewGuid().ToString();

@@ -1,8 +1,8 @@
 // Stand-in for the SharePoint host (see SPContent.cs): the content the column protector (001)
-// reads. Per web its activated features; per list SharePoint's fixed ids of the built-in fields
-// the project names by id, the content types (ID, Name, Fields = internal names), the role
-// assignments (Member = user login or group name, Permissions = SPBasePermissions names), the
-// views.
+// reads. Per web its activated features and role assignments; per list SharePoint's fixed ids of
+// the built-in fields the project names by id, the content types (ID, Name, Fields = internal
+// names), the role assignments (Member = user login or group name, Permissions = SPBasePermissions
+// names), the views.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -24,6 +24,7 @@ namespace Microsoft.SharePoint
             {
                 web.Features.Add(new SPFeature(new Guid(featureNode.GetAttribute("ID"))));
             }
+            LoadRoleAssignments(webNode, web, web.RoleAssignments);
             foreach (XmlElement listNode in webNode.SelectNodes("List"))
             {
                 SPList list = web.Lists[new Guid(listNode.GetAttribute("ID"))];
@@ -41,17 +42,22 @@ namespace Microsoft.SharePoint
                     }
                     list.ContentTypes.Add(contentType);
                 }
-                foreach (XmlElement node in listNode.SelectNodes("RoleAssignment"))
-                {
-                    string member = node.GetAttribute("Member");
-                    SPPrincipal principal = (SPPrincipal)web.Site.Users.Find(member) ?? web.Site.Groups[member];
-                    list.RoleAssignments.Add(new SPRoleAssignment(principal,
-                        (SPBasePermissions)Enum.Parse(typeof(SPBasePermissions), node.GetAttribute("Permissions"))));
-                }
+                LoadRoleAssignments(listNode, web, list.RoleAssignments);
                 foreach (XmlElement node in listNode.SelectNodes("View"))
                 {
                     list.Views.Add(new SPView(new Guid(node.GetAttribute("ID")), node.GetAttribute("Title"), Attr(node, "Type", "HTML"), Names(node.GetAttribute("Fields"))));
                 }
+            }
+        }
+
+        private static void LoadRoleAssignments(XmlElement securableNode, SPWeb web, SPRoleAssignmentCollection roleAssignments)
+        {
+            foreach (XmlElement node in securableNode.SelectNodes("RoleAssignment"))
+            {
+                string member = node.GetAttribute("Member");
+                SPPrincipal principal = (SPPrincipal)web.Site.Users.Find(member) ?? web.Site.Groups[member];
+                roleAssignments.Add(new SPRoleAssignment(principal,
+                    (SPBasePermissions)Enum.Parse(typeof(SPBasePermissions), node.GetAttribute("Permissions"))));
             }
         }
 

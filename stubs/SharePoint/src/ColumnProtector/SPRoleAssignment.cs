@@ -1,4 +1,4 @@
-// Stand-in for the SharePoint host (see SPContent.cs): a list's role assignments and the rights
+// Stand-in for the SharePoint host (see SPContent.cs): a web's and a list's role assignments and the rights
 // check on them. Each assignment carries its permissions directly (in SharePoint they come from the
 // bound role definitions); a user has the rights of the assignments made to them or to a group
 // they belong to; the system account has every right.
@@ -68,6 +68,14 @@ namespace Microsoft.SharePoint
             return granted;
         }
 
+        /// <summary>Whether the current user holds every right of the mask.</summary>
+        internal bool Grant(SPBasePermissions permissionMask)
+        {
+            string login = SPContext.CurrentLoginName;
+            if (string.Equals(login, SPContent.SystemAccount, StringComparison.OrdinalIgnoreCase)) return true;
+            return (PermissionsOf(login) & permissionMask) == permissionMask;
+        }
+
         public IEnumerator GetEnumerator()
         {
             return assignments.GetEnumerator();
@@ -87,9 +95,22 @@ namespace Microsoft.SharePoint
 
         public bool DoesUserHavePermissions(SPBasePermissions permissionMask)
         {
-            string login = SPContext.CurrentLoginName;
-            if (string.Equals(login, SPContent.SystemAccount, StringComparison.OrdinalIgnoreCase)) return true;
-            return (RoleAssignments.PermissionsOf(login) & permissionMask) == permissionMask;
+            return RoleAssignments.Grant(permissionMask);
+        }
+    }
+
+    public partial class SPWeb : ISecurableObject
+    {
+        private SPRoleAssignmentCollection roleAssignments;
+
+        public SPRoleAssignmentCollection RoleAssignments
+        {
+            get { return roleAssignments ?? (roleAssignments = new SPRoleAssignmentCollection()); }
+        }
+
+        public bool DoesUserHavePermissions(SPBasePermissions permissionMask)
+        {
+            return RoleAssignments.Grant(permissionMask);
         }
     }
 
