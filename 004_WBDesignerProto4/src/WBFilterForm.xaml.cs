@@ -131,6 +131,7 @@ namespace WBDesignerProto4
             if (!_treeNodesRetrieved)
             {
                 _treeNodesRetrieved = true; 
+                WBWebServiceClient.RetrievedLookupChildNodes -= new EventHandler<WBWebResponse_LookupNodesRetrievedEventArgs>(WBWebServiceClient_RetrievedLookupChildNodes);
                 if (e.ChildTreeNodes != null && e.ChildTreeNodes.Count > 0)
                 {
                     foreach (WBTreeNode currNode in e.ChildTreeNodes)
@@ -370,7 +371,7 @@ namespace WBDesignerProto4
                     cleaned = true;
                 }
 
-                if (!cleaned)
+                if (!cleaned && value != "" && value != "[.]")
                 {
                     value = CleanUpString(value);
                 }
@@ -435,7 +436,7 @@ namespace WBDesignerProto4
                                     {
                                         values[1] = values[1].Remove(0, 1);
                                     }
-                                    if (values[1].IndexOf("'") == values[1].Length - 1)
+                                    if (values[1].Length > 0 && values[1].IndexOf("'") == values[1].Length - 1)
                                     {
                                         values[1] = values[1].Remove(values[1].Length - 1, 1);
                                     }

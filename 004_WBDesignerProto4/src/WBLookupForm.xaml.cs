@@ -199,7 +199,7 @@ namespace WBDesignerProto4 {
                     // This drops the last segment to get the parent path. For example,
                     // "/SharePoint/Lists" gives "/SharePoint/". Children of the parent are
                     // requested so the root node itself can be picked from the reply.
-                    string pathToTreeControlParent = lookupMeta.EntityMeta.RootPath.Replace(pathNodes[pathNodes.Length - 1], "");
+                    string pathToTreeControlParent = lookupMeta.EntityMeta.RootPath.Substring(0, lookupMeta.EntityMeta.RootPath.Length - pathNodes[pathNodes.Length - 1].Length);
                     _treeControlRootFound = false;
                     // Only the tree registered here accepts the reply in
                     // WBWebServiceClient_RetrievedLookupChildNodes.
@@ -261,6 +261,7 @@ namespace WBDesignerProto4 {
                                         _treeControl.Root = treeLeafControl;
                                         _treeControl.UpdateTree();
                                         _treeControlRootFound = true;
+                                        WBWebServiceClient.RetrievedLookupChildNodes -= new EventHandler<WBWebResponse_LookupNodesRetrievedEventArgs>(WBWebServiceClient_RetrievedLookupChildNodes);
                                         // Clearing the listener makes any later reply ignore this
                                         // tree, so the root is added only once.
                                         WBWebServiceClient.ListeningTreeControl = null;
@@ -810,7 +811,7 @@ namespace WBDesignerProto4 {
                         }
                     }
                 }
-                if(!cleaned) {
+                if(!cleaned && value != "" && value != "[.]") {
                     value = CleanUpString(value);
                 }
                 return value;
@@ -856,7 +857,7 @@ namespace WBDesignerProto4 {
                                     if (fieldNameValue[1].IndexOf("'") == 0) {
                                         fieldNameValue[1] = fieldNameValue[1].Remove(0, 1);
                                     }
-                                    if (fieldNameValue[1].IndexOf("'") == fieldNameValue[1].Length - 1) {
+                                    if (fieldNameValue[1].Length > 0 && fieldNameValue[1].IndexOf("'") == fieldNameValue[1].Length - 1) {
                                         fieldNameValue[1] = fieldNameValue[1].Remove(fieldNameValue[1].Length - 1, 1);
                                     }
                                     conditionHelper.FieldInternalName = fieldNameValue[0];
