@@ -34,11 +34,11 @@ namespace WBDesignerProto4
       {
         bool isClean = false;
 
-        bool firstStep = false;
-        bool secondStep = false;
-        bool thirdStep = false;
-        bool fourthStep = false;
-        bool fifthStep = false;
+        bool noDotBracket = false;
+        bool noCloseBracket = false;
+        bool noOpenParen = false;
+        bool noCloseParen = false;
+        bool noAt = false;
 
         if (value != "" && value != "[.]")
         {
@@ -46,44 +46,45 @@ namespace WBDesignerProto4
           if (value.IndexOf("[.") == 0)
             value = value.Remove(0, 2);
           else
-            firstStep = true;
+            noDotBracket = true;
 
           // Removing (
           if (value.IndexOf("(") == 0)
             value = value.Remove(0, 1);
           else
-            thirdStep = true;
+            noOpenParen = true;
 
           // Removing ]
           if (value.IndexOf("]") == value.Length - 1)
             value = value.Remove(value.Length - 1, 1);
           else
-            secondStep = true;
+            noCloseBracket = true;
 
           // Removing )
           if (value.LastIndexOf(")") == value.Length - 1)
             value = value.Remove(value.Length - 1, 1);
           else
-            fourthStep = true;
+            noCloseParen = true;
 
           // Removing @
           if (value.IndexOf("@") == 0)
             value = value.Remove(0, 1);
           else
-            fifthStep = true;
+            noAt = true;
 
 
         }
 
         // A value counts as clean only when a pass strips none of the five wrappers. Otherwise the
-        // method calls itself again unless nothing is left, so nested wrappers come off layer by layer. For example,
+        // method calls itself again unless nothing is left, so nested wrappers come off layer by
+        // layer. For example,
         // "[.(@a=b)]" loses "[.", "(", "]", ")" and "@" in the first pass, leaving "a=b". The
         // second pass strips nothing and returns "a=b".
-        if (fourthStep)
-          if (secondStep)
-            if (thirdStep)
-              if (fifthStep)
-                if (firstStep)
+        if (noCloseParen)
+          if (noCloseBracket)
+            if (noOpenParen)
+              if (noAt)
+                if (noDotBracket)
                   isClean = true;
 
         if (!isClean && value != "" && value != "[.]")

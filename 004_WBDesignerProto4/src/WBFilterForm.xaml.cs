@@ -316,11 +316,11 @@ namespace WBDesignerProto4
             private static string CleanUpString(string value)
             {
                 bool cleaned = false;
-                bool hasFound1 = false;
-                bool hasFound2 = false;
-                bool hasFound3 = false;
-                bool hasFound4 = false;
-                bool hasFound5 = false;
+                bool noDotBracket = false;
+                bool noOpenParen = false;
+                bool noCloseBracket = false;
+                bool noCloseParen = false;
+                bool noAt = false;
 
                 if (value != "" && value != "[.]")
                 {
@@ -330,7 +330,7 @@ namespace WBDesignerProto4
                     }
                     else
                     {
-                        hasFound1 = true;
+                        noDotBracket = true;
                     }
                     if (value.IndexOf("(") == 0)
                     {
@@ -338,7 +338,7 @@ namespace WBDesignerProto4
                     }
                     else
                     {
-                        hasFound2 = true;
+                        noOpenParen = true;
                     }
                     if (value.IndexOf("]") == value.Length - 1)
                     {
@@ -346,7 +346,7 @@ namespace WBDesignerProto4
                     }
                     else
                     {
-                        hasFound3 = true;
+                        noCloseBracket = true;
                     }
                     if (value.LastIndexOf(")") == value.Length - 1)
                     {
@@ -354,7 +354,7 @@ namespace WBDesignerProto4
                     }
                     else
                     {
-                        hasFound4 = true;
+                        noCloseParen = true;
                     }
                     if (value.IndexOf("@") == 0)
                     {
@@ -362,11 +362,11 @@ namespace WBDesignerProto4
                     }
                     else
                     {
-                        hasFound5 = true;
+                        noAt = true;
                     }
                 }
 
-                if (hasFound4 && hasFound3 && hasFound2 && hasFound5 && hasFound1)
+                if (noCloseParen && noCloseBracket && noOpenParen && noAt && noDotBracket)
                 {
                     cleaned = true;
                 }

@@ -767,44 +767,44 @@ namespace WBDesignerProto4 {
             /// <returns></returns>
             private static string CleanUpString(string value) {
                 bool cleaned = false;
-                bool startsWith1 = false;
-                bool startsWith2 = false;
-                bool endsWith1 = false;
-                bool endsWith2 = false;
-                bool startsWith3 = false;
+                bool noDotBracket = false;
+                bool noOpenParen = false;
+                bool noCloseBracket = false;
+                bool noCloseParen = false;
+                bool noAt = false;
                 // Callers already skip "" and "[.]" before calling this.
                 if (value != "" && value != "[.]") {
                     if (value.IndexOf("[.") == 0) {
                         value = value.Remove(0, 2);
                     } else {
-                        startsWith1 = true;
+                        noDotBracket = true;
                     }
                     if (value.IndexOf("(") == 0) {
                         value = value.Remove(0, 1);
                     } else {
-                        startsWith2 = true;
+                        noOpenParen = true;
                     }
                     if (value.LastIndexOf("]") == value.Length - 1) {
                         value = value.Remove(value.Length - 1, 1);
                     } else {
-                        endsWith1 = true;
+                        noCloseBracket = true;
                     }
                     if (value.LastIndexOf(")") == value.Length - 1) {
                         value = value.Remove(value.Length - 1, 1);
                     } else {
-                        endsWith2 = true;
+                        noCloseParen = true;
                     }
                     if (value.IndexOf("@") == 0) {
                         value = value.Remove(0, 1);
                     } else {
-                        startsWith3 = true;
+                        noAt = true;
                     }
                 }
-                if (endsWith2) {
-                    if (endsWith1) {
-                        if (startsWith2) {
-                            if (startsWith3) {
-                                if(startsWith1) {
+                if (noCloseParen) {
+                    if (noCloseBracket) {
+                        if (noOpenParen) {
+                            if (noAt) {
+                                if(noDotBracket) {
                                     cleaned = true;
                                 }
                             }
