@@ -27,11 +27,11 @@ namespace Sysabex.SharePointColumnProtector.Business
         {
             
             this.item = item;
-            SPWorkflowCollection spWorkflowAssociationCollection = item.Workflows;
+            SPWorkflowCollection workflows = item.Workflows;
             xmlDocs = new List<XmlDocument>();
-            for (int i = 0; i < spWorkflowAssociationCollection.Count; i++)
+            for (int i = 0; i < workflows.Count; i++)
             {
-                SPWorkflow workflow = spWorkflowAssociationCollection[i];
+                SPWorkflow workflow = workflows[i];
                 string xmlToParse = String.Empty;
                 
                 try

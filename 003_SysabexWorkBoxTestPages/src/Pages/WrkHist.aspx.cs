@@ -158,7 +158,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
             int zindex = 1;
             string prev = "";
             string html = "";
-            bool notEnd = true;
+            bool isFirstAction = true;
             for (int i = 0; i < projectHistory.Count; i++)
             {
                 SPListItem item = projectHistory[i];
@@ -235,9 +235,9 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
                         // row. It is also pulled up by 28, so it lands 44 - 28 = 16 below the
                         // previous entry. For example: a state at top 106, then a first action at
                         // 122, then the next action at 166.
-                        if (notEnd)
+                        if (isFirstAction)
                         {
-                            notEnd = false;
+                            isFirstAction = false;
                             top -= 28;
                         }
                         else if ((i + 1) == projectHistory.Count)

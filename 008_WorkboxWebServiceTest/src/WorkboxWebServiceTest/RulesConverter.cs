@@ -573,12 +573,12 @@ namespace WorkboxWebServiceTest
                 case WBLookupType.SharePoint:
                 case WBLookupType.BoxFunctions:
                     generator = new DotNETGenerator(wbWorkflow);
-                    String doNotCare = String.Empty;
+                    String preXoml = String.Empty;
                     // The generated markup and the extra markup returned through the out parameter
                     // are both added to the result, with the extra markup placed before the lookup
                     // activity.
-                    String lookupPath = generator.RecognizeParamValue(this.Name, "Parameters", Path, DotNETGenerator.RecognizeReturnType.ActivityBind, Sysabex.WorkBox.Common.WBVariableType.Text, out doNotCare,true);
-                    result += doNotCare;
+                    String lookupPath = generator.RecognizeParamValue(this.Name, "Parameters", Path, DotNETGenerator.RecognizeReturnType.ActivityBind, Sysabex.WorkBox.Common.WBVariableType.Text, out preXoml,true);
+                    result += preXoml;
                     result += "\r\n                    <ns0:WBLookupActivity x:Name=\"" + this.Name + "\" Path=\"" + lookupPath + "\" Param=\"" + this.GetBindingString() + "\" ReturnType=\"" + variableType.ToString() + "\" ListId=\"" + this.wbWorkflow.WorkflowItemlist.ID.ToString() + "\" Context=\"{ActivityBind ROOT,Path=__context}\" ItemId=\"{ActivityBind ROOT,Path=__item}\" WBEncode=\"" + wbEncode.ToString() + "\" " + DotNETGenerator.GetStandardParameters() + " />";
                     break;
                 case WBLookupType.WorkflowParams:
@@ -1211,12 +1211,12 @@ namespace WorkboxWebServiceTest
 
             if (ChildListGuids.Count == 2)
             {
-                String doNotCare = String.Empty;
+                String preXoml = String.Empty;
                 String allCode = String.Empty;
                 allCode += "\r\n        <IfElseActivity x:Name=\"" + activityName + "_IfElse_" + number.ToString() + "\">\r\n";
                 // Requires a parameter named "Condition". The extra markup returned through
-                // doNotCare is placed ahead of the if/else.
-                String valueWithBinding = generator.RecognizeActivityParamValue(activityName + "_IfElse_" + number.ToString(), ActivityParams["Condition"], DotNETGenerator.RecognizeReturnType.ActivityBind, Sysabex.WorkBox.Common.WBVariableType.Text, out doNotCare, true); ;                
+                // preXoml is placed ahead of the if/else.
+                String valueWithBinding = generator.RecognizeActivityParamValue(activityName + "_IfElse_" + number.ToString(), ActivityParams["Condition"], DotNETGenerator.RecognizeReturnType.ActivityBind, Sysabex.WorkBox.Common.WBVariableType.Text, out preXoml, true); ;                
                 Boolean conditionTrueMode = true;
                 int i = 0;
                 for (i = 0; i < ChildListGuids.Count; i++)
@@ -1246,7 +1246,7 @@ namespace WorkboxWebServiceTest
                 }
 
                 allCode += "      \t          \t\r\n\t    </IfElseActivity>\r\n";
-                result += doNotCare;
+                result += preXoml;
                 result += allCode;
             }
             // The chain ends when NextActivityGuid matches no activity. A chain that leads back to

@@ -315,7 +315,7 @@ namespace WorkboxWebServiceTest
 
                             SPList wbTestList = GetListForWorkflows(wbWorkflowConfig, web);
 
-                            WBWorkflowConverter wbWorkBoxOuscator = new WBWorkflowConverter(workboxInternalname, wbWorkflowFolder.Name, wbTestList);
+                            WBWorkflowConverter rulesConverter = new WBWorkflowConverter(workboxInternalname, wbWorkflowFolder.Name, wbTestList);
                             string xomlContent = string.Empty;
 
                             xamlContent = xamlContent.Replace("&amp;#xD;", WBGlobals.HtmlEnterChar);
@@ -326,8 +326,8 @@ namespace WorkboxWebServiceTest
                             {
                                 /* Conversion = Generate xoml markup */
                                 /* Rules file */
-                                xomlContent = wbWorkBoxOuscator.convert(xamlContent);
-                                wbRulesString = wbWorkBoxOuscator.getRulesFile();
+                                xomlContent = rulesConverter.convert(xamlContent);
+                                wbRulesString = rulesConverter.getRulesFile();
                             }
                             catch (Exception ex)
                             {
@@ -348,9 +348,9 @@ namespace WorkboxWebServiceTest
                                 XmlDocument doc = new XmlDocument();
                                 doc.XmlResolver = null;
                                 doc.LoadXml(wbWorkflowWbConfig);
-                                doc.SelectSingleNode("WorkflowConfig/Association").Attributes["StartManually"].Value = wbWorkBoxOuscator.StartManually.ToString();
-                                doc.SelectSingleNode("WorkflowConfig/Association").Attributes["StartOnChange"].Value = wbWorkBoxOuscator.StartOnChange.ToString();
-                                doc.SelectSingleNode("WorkflowConfig/Association").Attributes["StartOnCreate"].Value = wbWorkBoxOuscator.StartOnCreate.ToString();
+                                doc.SelectSingleNode("WorkflowConfig/Association").Attributes["StartManually"].Value = rulesConverter.StartManually.ToString();
+                                doc.SelectSingleNode("WorkflowConfig/Association").Attributes["StartOnChange"].Value = rulesConverter.StartOnChange.ToString();
+                                doc.SelectSingleNode("WorkflowConfig/Association").Attributes["StartOnCreate"].Value = rulesConverter.StartOnCreate.ToString();
                                 byte[] byteArr = System.Text.UTF8Encoding.UTF8.GetBytes(doc.InnerXml);
                                 wbWorkflowWbConfigFile.SaveBinary(byteArr);
 
