@@ -408,15 +408,14 @@ namespace Sysabex.WorkBoxTest.Pages
         }
 
         /// <summary>
-        /// Despite its name, the argument is a list id in any format the Guid constructor accepts;
-        /// returns null when the web has no such list.
+        /// The argument is a list id in any format the Guid constructor accepts; returns null when
+        /// the web has no such list.
         /// </summary>
-        private SPList GetCurrentSPList(string siteID)
+        private SPList GetCurrentSPList(string listId)
         {
-            Guid siteIDGuid = new Guid(siteID);
+            Guid listGuid = new Guid(listId);
             SPWeb web = SPControl.GetContextWeb(this.Context);
-            SPList listEditWorkflow = web.Lists.GetList(siteIDGuid, false);
-            return listEditWorkflow;
+            return web.Lists.GetList(listGuid, false);
         }
 
         /// <summary>

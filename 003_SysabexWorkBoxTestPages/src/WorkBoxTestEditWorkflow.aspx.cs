@@ -24,7 +24,7 @@ namespace Sysabex.WorkBoxTest.Pages
 
         Guid WorkflowID;
         ScriptManager MainScriptManager;
-        Silverlight OSxaml;
+        Silverlight silverlightControl;
 
         Guid FindWorkBoxDefinitionsList()
         {
@@ -121,26 +121,26 @@ namespace Sysabex.WorkBoxTest.Pages
         {
             base.CreateChildControls();
 
-            XamlPath = SPContext.Current.Web.Url;
-            XamlPath += "/_layouts/WBDesignerProto4.xap";
+            xapUrl = SPContext.Current.Web.Url;
+            xapUrl += "/_layouts/WBDesignerProto4.xap";
 
             // The path always ends with the appended .xap name, so this check is always true here.
-            if (!string.IsNullOrEmpty(XamlPath))
+            if (!string.IsNullOrEmpty(xapUrl))
             {
-                OSxaml = new Silverlight();
-                OSxaml.MinimumVersion = "2.0.30923.0";
-                OSxaml.BackColor = Color.Transparent;
-                OSxaml.PluginBackground = Color.Transparent;
-                OSxaml.SplashScreenSource = "aaa.xaml";
-                OSxaml.Windowless = true;
-                OSxaml.ID = "Xaml1";
-                OSxaml.Source = XamlPath;
-                OSxaml.Width = Unit.Percentage(100);
-                OSxaml.Height = Unit.Percentage(100);
-                this.phDesigner.Controls.Add(OSxaml);
+                silverlightControl = new Silverlight();
+                silverlightControl.MinimumVersion = "2.0.30923.0";
+                silverlightControl.BackColor = Color.Transparent;
+                silverlightControl.PluginBackground = Color.Transparent;
+                silverlightControl.SplashScreenSource = "aaa.xaml";
+                silverlightControl.Windowless = true;
+                silverlightControl.ID = "Xaml1";
+                silverlightControl.Source = xapUrl;
+                silverlightControl.Width = Unit.Percentage(100);
+                silverlightControl.Height = Unit.Percentage(100);
+                this.phDesigner.Controls.Add(silverlightControl);
             }
         }
 
-        private string XamlPath = string.Empty;
+        private string xapUrl = string.Empty;
     }
 }
