@@ -292,8 +292,8 @@ namespace WBDesignerProto4
             double actionNameControlActualWidth = 13.0 * WBObjectManager.wbDesigner.ViewZ / 100.0;
             double actionNameControlActualHeight = 13.0 * WBObjectManager.wbDesigner.ViewZ / 100.0;
 
-            double ancHalf = actionNameControlActualWidth / 2;
-            double ancqHalf = actionNameControlActualHeight / 2;
+            double halfNameWidth = actionNameControlActualWidth / 2;
+            double halfNameHeight = actionNameControlActualHeight / 2;
             
             this.tbxActionName.Text = wbActionMeta.ActionName;
             this.tbxActionName.FontSize = (baseFontSize * (WBObjectManager.wbDesigner.ViewZ / 100.0));
@@ -329,8 +329,8 @@ namespace WBDesignerProto4
             double cnvBackHeight;
             double cnvBackWidth;
 
-            cnvBackTop = middleY1 + (middleY2 - middleY1) / 2 - ancqHalf;
-            cnvBackLeft = middleX1 + (middleX2 - middleX1) / 2 - ancHalf;
+            cnvBackTop = middleY1 + (middleY2 - middleY1) / 2 - halfNameHeight;
+            cnvBackLeft = middleX1 + (middleX2 - middleX1) / 2 - halfNameWidth;
             
             cnvBackHeight = actionNameControlActualHeight;
             cnvBackWidth = actionNameControlActualWidth;
@@ -536,8 +536,8 @@ namespace WBDesignerProto4
             double actionNameControlActualWidth = 13.0 * WBObjectManager.wbDesigner.ViewZ / 100.0;
             double actionNameControlActualHeight = 13.0 * WBObjectManager.wbDesigner.ViewZ / 100.0;
 
-            double ancHalf = actionNameControlActualWidth / 2;
-            double ancqHalf = actionNameControlActualHeight / 2;
+            double halfNameWidth = actionNameControlActualWidth / 2;
+            double halfNameHeight = actionNameControlActualHeight / 2;
 
             // The text changes at once. Only the font size, position and width are animated.
             this.tbxActionName.Text = wbActionMeta.ActionName;            
@@ -609,8 +609,8 @@ namespace WBDesignerProto4
             double cnvBackHeight;
             double cnvBackWidth;
 
-            cnvBackTop = middleY1 + (middleY2 - middleY1) / 2 - ancqHalf;
-            cnvBackLeft = middleX1 + (middleX2 - middleX1) / 2 - ancHalf;
+            cnvBackTop = middleY1 + (middleY2 - middleY1) / 2 - halfNameHeight;
+            cnvBackLeft = middleX1 + (middleX2 - middleX1) / 2 - halfNameWidth;
 
             cnvBackHeight = actionNameControlActualHeight;
             cnvBackWidth = actionNameControlActualWidth;
@@ -793,8 +793,8 @@ namespace WBDesignerProto4
             double actionNameControlActualWidth = 13.0 * WBObjectManager.wbDesigner.ViewZ / 100.0;
             double actionNameControlActualHeight = 13.0 * WBObjectManager.wbDesigner.ViewZ / 100.0;
 
-            double ancHalf = actionNameControlActualWidth / 2;
-            double ancqHalf = actionNameControlActualHeight / 2;
+            double halfNameWidth = actionNameControlActualWidth / 2;
+            double halfNameHeight = actionNameControlActualHeight / 2;
 
             this.tbxActionName.Text = wbActionMeta.ActionName;
             this.tbxActionName.FontSize = (baseFontSize * (WBObjectManager.wbDesigner.ViewZ / 100.0));
@@ -828,8 +828,8 @@ namespace WBDesignerProto4
             double cnvBackHeight;
             double cnvBackWidth;
 
-            cnvBackTop = middleY1 + (middleY2 - middleY1) / 2 - ancqHalf;
-            cnvBackLeft = middleX1 + (middleX2 - middleX1) / 2 - ancHalf;
+            cnvBackTop = middleY1 + (middleY2 - middleY1) / 2 - halfNameHeight;
+            cnvBackLeft = middleX1 + (middleX2 - middleX1) / 2 - halfNameWidth;
 
             cnvBackHeight = actionNameControlActualHeight;
             cnvBackWidth = actionNameControlActualWidth;

@@ -111,38 +111,38 @@ namespace WBDesignerProto4
             // Full endpoint distance; the LineHeight setter trims it for zoom.
             double lineHeight = Math.Sqrt(width * width + height * height);
 
-            double tGetAngle, middleToRad, middleToAngle;
+            double angleDegrees, slope, slopeRadians;
 
             // Vertical and zero-length links skip the slope, avoiding division by zero and a NaN
             // angle when both deltas are 0.
             if (width != 0)
             {
-                middleToRad = height / width;
-                middleToAngle = Math.Atan(middleToRad);
-                tGetAngle = middleToAngle * (180 / Math.PI);
+                slope = height / width;
+                slopeRadians = Math.Atan(slope);
+                angleDegrees = slopeRadians * (180 / Math.PI);
                 // Converts the slope angle to a rotation of the vertical rectangle. From (0,0) to
                 // (10,0): atan 0 is 0, minus 90, plus 180, giving 90.
-                tGetAngle -= 90;
+                angleDegrees -= 90;
 
                 if (width < 0)
                 {
                     // Atan only covers -90..90 degrees, so leftward links are flipped by half a
                     // turn.
-                    tGetAngle += 180;
+                    angleDegrees += 180;
                 }
 
-                tGetAngle += 180;
+                angleDegrees += 180;
 
-                rt.Angle = tGetAngle;
+                rt.Angle = angleDegrees;
             }
             else
             {
                 // Zero-length links also land here and get angle 0.
                 if (height > 0)
-                    tGetAngle = 180;
+                    angleDegrees = 180;
                 else
-                    tGetAngle = 0;
-                rt.Angle = tGetAngle;
+                    angleDegrees = 0;
+                rt.Angle = angleDegrees;
             }
 
             LineWidth = lineWidth;
@@ -186,33 +186,33 @@ namespace WBDesignerProto4
 
             double lineHeight = Math.Sqrt(width * width + height * height);
 
-            double tGetAngle, middleToRad, middleToAngle;
+            double angleDegrees, slope, slopeRadians;
 
             if (width != 0)
             {
-                middleToRad = height / width;
-                middleToAngle = Math.Atan(middleToRad);
-                tGetAngle = middleToAngle * (180 / Math.PI);
-                tGetAngle -= 90;
+                slope = height / width;
+                slopeRadians = Math.Atan(slope);
+                angleDegrees = slopeRadians * (180 / Math.PI);
+                angleDegrees -= 90;
 
                 if (width < 0)
                 {
-                    tGetAngle += 180;
+                    angleDegrees += 180;
                 }
 
-                tGetAngle += 180;
+                angleDegrees += 180;
 
                 // The rotation is set immediately, not animated, so the line turns at once and
                 // then resizes.
-                rt.Angle = tGetAngle;
+                rt.Angle = angleDegrees;
             }
             else
             {
                 if (height > 0)
-                    tGetAngle = 180;
+                    angleDegrees = 180;
                 else
-                    tGetAngle = 0;
-                rt.Angle = tGetAngle;
+                    angleDegrees = 0;
+                rt.Angle = angleDegrees;
             }
             
             // Repeats the LineHeight setter's trim and clamp, because animating Height bypasses

@@ -225,8 +225,7 @@ namespace WBDesignerProto4
 			if (_lookupToInsert != null && _lookupToInsert.IsNewlyCreated)
 			{
 				_lookupToInsert.IsNewlyCreated = false;
-				WBLookupControl test = new WBLookupControl(_lookupToInsert);
-				RichTextBox.InsertObject(true, test);
+				RichTextBox.InsertObject(true, new WBLookupControl(_lookupToInsert));
 				_isLookup = true;
 			}
 		}
