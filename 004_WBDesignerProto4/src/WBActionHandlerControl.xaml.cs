@@ -52,7 +52,7 @@ namespace WBDesignerProto4
                 // Grid units are 30 px, scaled by ViewZ percent and centred on the window. For
                 // example, with windowWidth 800, PositionX 10, ViewX 2 and ViewZ 100, the result
                 // is 400 + (10−2−2)·30 = 580.
-                double finalDisplayX = (double)WBObjectManager.windowWidth / 2 + (((double)ParentStateControl.wbStateMeta.PositionX - (double)WBObjectManager.wbDesigner.ViewX - 2) * 30) * WBObjectManager.wbDesigner.ViewZ / 100;
+                double finalDisplayX = WBObjectManager.windowWidth / 2 + (((double)ParentStateControl.wbStateMeta.PositionX - (double)WBObjectManager.wbDesigner.ViewX - 2) * 30) * WBObjectManager.wbDesigner.ViewZ / 100;
                 return finalDisplayX + _thisRealX;
             }
         }
@@ -61,7 +61,7 @@ namespace WBDesignerProto4
         {
             get
             {
-                double finalDisplayY = (double)WBObjectManager.windowHeight / 2 + (((double)ParentStateControl.wbStateMeta.PositionY - (double)WBObjectManager.wbDesigner.ViewY - 1) * 30) * WBObjectManager.wbDesigner.ViewZ / 100;
+                double finalDisplayY = WBObjectManager.windowHeight / 2 + (((double)ParentStateControl.wbStateMeta.PositionY - (double)WBObjectManager.wbDesigner.ViewY - 1) * 30) * WBObjectManager.wbDesigner.ViewZ / 100;
                 return finalDisplayY + _thisRealY;
             }
         }

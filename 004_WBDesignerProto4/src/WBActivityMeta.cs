@@ -64,9 +64,7 @@ namespace WBDesignerProto4
             // activity built with a type.
             foreach (Guid childId in this.ChildListGuids)
             {
-                // Round-tripping through the string form just yields an equal Guid value.
-                Guid newChildId = new Guid(childId.ToString());
-                activity.ChildListGuids.Add(newChildId);
+                activity.ChildListGuids.Add(childId);
             }
 
             activity.Parameters = new Dictionary<string, string>();

@@ -395,8 +395,8 @@ namespace WBDesignerProto4
 
                 // Offset derived from the window centre, view offset and zoom. It is passed both
                 // to Render and to ActionBreakPointStartMove, so the two must agree.
-                middleOptionX = ((double)WBObjectManager.windowWidth / 2) + ((0 - WBObjectManager.wbDesigner.ViewX + (-2)) * 30) * WBObjectManager.wbDesigner.ViewZ / 100;
-                middleOptionY = ((double)WBObjectManager.windowHeight / 2) + ((0 - WBObjectManager.wbDesigner.ViewY + (-1)) * 30) * WBObjectManager.wbDesigner.ViewZ / 100;
+                middleOptionX = (WBObjectManager.windowWidth / 2) + ((0 - WBObjectManager.wbDesigner.ViewX + (-2)) * 30) * WBObjectManager.wbDesigner.ViewZ / 100;
+                middleOptionY = (WBObjectManager.windowHeight / 2) + ((0 - WBObjectManager.wbDesigner.ViewY + (-1)) * 30) * WBObjectManager.wbDesigner.ViewZ / 100;
 
 
                 // The new parts start at zero size so they can grow from the click point instead

@@ -84,14 +84,14 @@ namespace WBDesignerProto4
         private double _getLeft(int viewX, int viewZ, double transformX)
         {
             double cell = cellSize * viewZ / 100.0;
-            double left = (double)WBObjectManager.windowWidth / 2 + (-viewX - 2.0) * cell + transformX;
+            double left = WBObjectManager.windowWidth / 2 + (-viewX - 2.0) * cell + transformX;
             return left - Math.Ceiling(left / cell) * cell;
         }
 
         private double _getTop(int viewY, int viewZ, double transformY)
         {
             double cell = cellSize * viewZ / 100.0;
-            double top = (double)WBObjectManager.windowHeight / 2 + (-viewY - 1.0) * cell + transformY;
+            double top = WBObjectManager.windowHeight / 2 + (-viewY - 1.0) * cell + transformY;
             return top - Math.Ceiling(top / cell) * cell;
         }
     }

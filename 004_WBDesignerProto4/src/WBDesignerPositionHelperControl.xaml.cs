@@ -20,10 +20,10 @@ namespace WBDesignerProto4
         {
             // With a window width of 800, viewX 1 and viewZ 100, left is 400 + (-2) * 30 = 340.
             // viewZ acts as a percentage that scales a 30-pixel step.
-            double left = (double)WBObjectManager.windowWidth / 2 + (1.0 - viewX - 2.0) * 30.0 * viewZ / 100.0;
+            double left = WBObjectManager.windowWidth / 2 + (1.0 - viewX - 2.0) * 30.0 * viewZ / 100.0;
             // The top offset is -viewY * 30 * viewZ / 100, so viewY 0 puts the control at the
             // vertical centre before the transform is added.
-            double top = (double)WBObjectManager.windowHeight / 2 + (1.0 - viewY - 1.0) * 30.0 * viewZ / 100.0;
+            double top = WBObjectManager.windowHeight / 2 + (1.0 - viewY - 1.0) * 30.0 * viewZ / 100.0;
             left = left + transformX;
             top = top + transformY;
             base.SetValue(Canvas.LeftProperty, left);
@@ -37,8 +37,8 @@ namespace WBDesignerProto4
         /// </summary>
         public void Animate(int viewX, int viewY, int viewZ, double transformX, double transformY)
         {
-            double left = (double)WBObjectManager.windowWidth / 2 + (1.0 - viewX - 2.0) * 30.0 * viewZ / 100.0;
-            double top = (double)WBObjectManager.windowHeight / 2 + (1.0 - viewY - 1.0) * 30.0 * viewZ / 100.0;
+            double left = WBObjectManager.windowWidth / 2 + (1.0 - viewX - 2.0) * 30.0 * viewZ / 100.0;
+            double top = WBObjectManager.windowHeight / 2 + (1.0 - viewY - 1.0) * 30.0 * viewZ / 100.0;
             left = left + transformX;
             top = top + transformY;
             Duration duration = TimeSpan.FromSeconds(0.4);
@@ -60,7 +60,7 @@ namespace WBDesignerProto4
         /// </summary>
         public double GetTransX(double viewX, double viewY, double viewZ)
         {
-            double left = (double)WBObjectManager.windowWidth / 2 + (1.0 - viewX - 2.0) * 30.0 * viewZ / 100.0;
+            double left = WBObjectManager.windowWidth / 2 + (1.0 - viewX - 2.0) * 30.0 * viewZ / 100.0;
             // This reads the current Canvas.Left, so it reflects any animation in progress.
             double topX = (double)base.GetValue(Canvas.LeftProperty) - left;
             topX = -topX;
@@ -69,7 +69,7 @@ namespace WBDesignerProto4
 
         public double GetTransY(double viewX, double viewY, double viewZ)
         {
-            double top = (double)WBObjectManager.windowHeight / 2 + (1.0 - viewY - 1.0) * 30.0 * viewZ / 100.0;
+            double top = WBObjectManager.windowHeight / 2 + (1.0 - viewY - 1.0) * 30.0 * viewZ / 100.0;
             double topY = (double)base.GetValue(Canvas.TopProperty) - top;
             topY = -topY;
             return topY;

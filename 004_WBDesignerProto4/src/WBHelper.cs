@@ -322,7 +322,7 @@ namespace WBDesignerProto4
 		{
 			string result = "";
 			char[] baseCharArray = baseUri.ToString().ToCharArray();
-			char[] relativeCharArray = relativeUri.ToString().ToCharArray();
+			char[] relativeCharArray = relativeUri.ToCharArray();
 			int levelCharSlashCount = 0;
 			for (int i = 0; i < relativeCharArray.Length; i++)
 			{

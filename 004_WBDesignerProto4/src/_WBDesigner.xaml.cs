@@ -181,8 +181,8 @@ namespace WBDesignerProto4
             // zoom, so ViewZ 50 gives 15 px. The view centre sits at the middle of the window,
             // offset by 2 cells in X and 1 in Y. Example: windowWidth 800, PositionX 5, ViewX 1,
             // ViewZ 100 gives 400 + (5 - 1 - 2) * 30 = 460.
-            double X = (double)WBObjectManager.windowWidth / 2 + ((double)_stateControl.wbStateMeta.PositionX - (double)ViewX - 2)  * 30d * ViewZ / 100;
-            double Y = (double)WBObjectManager.windowHeight / 2 + ((double)_stateControl.wbStateMeta.PositionY - (double)ViewY - 1) * 30d * ViewZ / 100;
+            double X = WBObjectManager.windowWidth / 2 + ((double)_stateControl.wbStateMeta.PositionX - (double)ViewX - 2)  * 30d * ViewZ / 100;
+            double Y = WBObjectManager.windowHeight / 2 + ((double)_stateControl.wbStateMeta.PositionY - (double)ViewY - 1) * 30d * ViewZ / 100;
 
 
             // The distance still to travel from where the control is drawn now to its snapped grid
@@ -212,7 +212,7 @@ namespace WBDesignerProto4
         /// </summary>
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            double durationMiliseconds = double.Parse(WBObjectManager.duration.Milliseconds.ToString());
+            double durationMiliseconds = WBObjectManager.duration.Milliseconds;
             // One tick every 10 ms. Example: a 500 ms duration gives 50 ticks of 10 ms each.
             double count = durationMiliseconds * 100 / 1000;
             DateTime timeStart = DateTime.Now;
@@ -306,7 +306,7 @@ namespace WBDesignerProto4
         private BackgroundWorker _resizeAnimateBw;
         private void _resizeAnimateBw_DoWork(object sender, DoWorkEventArgs e)
         {
-            double durationMiliseconds = double.Parse(WBObjectManager.duration.Milliseconds.ToString());
+            double durationMiliseconds = WBObjectManager.duration.Milliseconds;
             double count = durationMiliseconds * 100 / 1000;
             DateTime timeStart = DateTime.Now;
             DateTime timeEnd = timeStart.AddMilliseconds(durationMiliseconds);
@@ -576,8 +576,8 @@ namespace WBDesignerProto4
         {
             // Canvas pixel position of grid cell (0, 0) at the current view. The mouse position is
             // measured from it to get absolute grid coordinates.
-            double stateBasePositionX = (double)WBObjectManager.windowWidth / 2 + (00 - ViewX - 2) * 30d * ViewZ / 100;
-            double stateBasePositionY = (double)WBObjectManager.windowHeight / 2 + (00 - ViewY - 1) * 30d * ViewZ / 100;
+            double stateBasePositionX = WBObjectManager.windowWidth / 2 + (00 - ViewX - 2) * 30d * ViewZ / 100;
+            double stateBasePositionY = WBObjectManager.windowHeight / 2 + (00 - ViewY - 1) * 30d * ViewZ / 100;
             // Rounds to the nearest cell. Example: 100 px right of the base at ViewZ 100 gives
             // round(3.33) = 3.
             int posX = (int)Math.Round((e.GetPosition(cnvMain).X - stateBasePositionX) / (30d * ViewZ / 100));
@@ -620,12 +620,12 @@ namespace WBDesignerProto4
                 return;
             }
             _actionBreakPointToAnimate = actionBreakPointControl;
-            double controlX = (double)actionBreakPointControl.GetRealXCenterPositionOnActionControl();
-            double controlY = (double)actionBreakPointControl.GetRealYCenterPositionOnActionControl();
+            double controlX = actionBreakPointControl.GetRealXCenterPositionOnActionControl();
+            double controlY = actionBreakPointControl.GetRealYCenterPositionOnActionControl();
             // Target centre of the bend point in the parent action control's own coordinates, so
             // the control's Canvas.Left/Top is subtracted from the window-based grid position.
-            double X = (double)WBObjectManager.windowWidth / 2 + ((double)actionBreakPointControl.ParentPositioMeta.PositionX - (double)ViewX - 2) * 30d * ViewZ / 100 - (double)actionBreakPointControl.ParentActionControl.GetValue(Canvas.LeftProperty);
-            double Y = (double)WBObjectManager.windowHeight / 2 + ((double)actionBreakPointControl.ParentPositioMeta.PositionY - (double)ViewY - 1) * 30d * ViewZ / 100 - (double)actionBreakPointControl.ParentActionControl.GetValue(Canvas.TopProperty);
+            double X = WBObjectManager.windowWidth / 2 + ((double)actionBreakPointControl.ParentPositioMeta.PositionX - (double)ViewX - 2) * 30d * ViewZ / 100 - (double)actionBreakPointControl.ParentActionControl.GetValue(Canvas.LeftProperty);
+            double Y = WBObjectManager.windowHeight / 2 + ((double)actionBreakPointControl.ParentPositioMeta.PositionY - (double)ViewY - 1) * 30d * ViewZ / 100 - (double)actionBreakPointControl.ParentActionControl.GetValue(Canvas.TopProperty);
             double moveX = X - controlX;
             double moveY = Y - controlY;
             // The offset is taken as current minus target, because
@@ -640,7 +640,7 @@ namespace WBDesignerProto4
         }
         private void _actionBreakPointAnimateBw_DoWork(object sender, DoWorkEventArgs e)
         {
-            double durationMiliseconds = double.Parse(WBObjectManager.duration.Milliseconds.ToString());
+            double durationMiliseconds = WBObjectManager.duration.Milliseconds;
             double count = durationMiliseconds * 100 / 1000;
             DateTime timeStart = DateTime.Now;
             DateTime timeEnd = timeStart.AddMilliseconds(durationMiliseconds);
