@@ -431,7 +431,7 @@ namespace Sysabex.WorkBoxTest.Pages
 
                 try
                 {
-                    xamlFile = wf.Files[wf.Name.ToString() + ".xoml.wfconfig.xml"];
+                    xamlFile = wf.Files[wf.Name + ".xoml.wfconfig.xml"];
                 }
                 catch (Exception) { }
 

@@ -295,7 +295,7 @@ namespace Sysabex.WorkBoxTest.Pages
         protected void btnEdit_Click(object sender, EventArgs e)
         {
             // Expects the sender's ID to be a workflow base id.
-            String editWorkflow = ((Button)sender).ID.ToString();
+            String editWorkflow = ((Button)sender).ID;
             String url = SPContext.Current.Web.ServerRelativeUrl + "/_layouts/WorkBoxTestEditWorkflow.aspx?baseID=" + editWorkflow + "&listID=" + currentListId.ToString();
             if (url.Substring(1, 1).Equals("/"))
             {
@@ -458,7 +458,7 @@ namespace Sysabex.WorkBoxTest.Pages
                 wfconfigXmlFile = null;
                 try
                 {
-                    wfconfigXmlFile = directory.Files[directory.Name.ToString() + ".xoml.wfconfig.xml"];
+                    wfconfigXmlFile = directory.Files[directory.Name + ".xoml.wfconfig.xml"];
                 }
                 catch (Exception) { }
 

@@ -66,7 +66,7 @@ namespace Sysabex.WorkBoxTest.Pages
                 {
                     // The Files indexer throws when the file is missing. That case is treated like
                     // a folder with no config file, and the loop moves on.
-                    xamlFile = workflow.Files[workflow.Name.ToString() + ".xoml.wfconfig.xml"];
+                    xamlFile = workflow.Files[workflow.Name + ".xoml.wfconfig.xml"];
                 }
                 catch (Exception) { }
                 if (xamlFile != null)

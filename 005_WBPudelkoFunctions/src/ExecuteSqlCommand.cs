@@ -100,8 +100,7 @@ namespace WBPudelkoFunctions
 
                                 while (reader.ReadState != System.Xml.ReadState.EndOfFile)
                                 { 
-                                    string s =  reader.ReadOuterXml();
-                                    builder.Append(s);
+                                    builder.Append(reader.ReadOuterXml());
                                 }
 
                                 result = builder.ToString();

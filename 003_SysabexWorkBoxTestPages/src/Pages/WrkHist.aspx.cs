@@ -455,7 +455,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
                 SPFile fileWorkflow = null;
                 try
                 {
-                    fileWorkflow = folderWorkflow.Files[folderWorkflow.Name.ToString() + ".xoml.wfconfig.xml"];
+                    fileWorkflow = folderWorkflow.Files[folderWorkflow.Name + ".xoml.wfconfig.xml"];
                 }
                 catch (Exception) { };
                 if (fileWorkflow != null)
@@ -509,8 +509,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
         private string GetString(SPFile file)
         {
             byte[] by = file.OpenBinary();
-            string text = System.Text.Encoding.UTF8.GetString(by);
-            return text;
+            return System.Text.Encoding.UTF8.GetString(by);
         }
     }
 }

@@ -284,8 +284,7 @@ namespace WorkboxWebServiceTest
 
             // Rules are added to rulesGenerator during this call, so getRulesFile gives a complete
             // result only after convert has returned.
-            String code = wbWorkflow.Generate();
-            return code;
+            return wbWorkflow.Generate();
 
         }
 
@@ -588,7 +587,7 @@ namespace WorkboxWebServiceTest
                     // throws. A GUID that is not a workflow field returns null, and the access to
                     // FieldName then throws.
                     String[] pathSplit = path.Split(new String[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
-                    Guid fieldGuid = new Guid(pathSplit[1].ToString());
+                    Guid fieldGuid = new Guid(pathSplit[1]);
                     WBField field = this.wbWorkflow.WorkflowFields[fieldGuid];
                     result += "\r\n                    <ns0:WBLookupCopyFieldActivity x:Name=\"" + this.Name + "\"  FieldFrom=\"{ActivityBind ROOT,Path=" + field.FieldName + "}\" FieldTo=\"" + this.GetBindingString()+ "\" WBEncode=\"" + wbEncode.ToString() + "\" " + DotNETGenerator.GetStandardParameters() + " />";
                     break;
@@ -608,7 +607,7 @@ namespace WorkboxWebServiceTest
             VariableType = variableType;
             String path = this.Path;
             String[] pathSplit = path.Split(new String[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
-            Guid fieldGuid = new Guid(pathSplit[1].ToString());
+            Guid fieldGuid = new Guid(pathSplit[1]);
             WBField field = this.wbWorkflow.WorkflowFields[fieldGuid];
             String result = "\r\n                    <ns0:WBLookupCopyFieldActivity x:Name=\"" + this.Name + "\"  FieldTo=\"{ActivityBind ROOT,Path=" + field.FieldName + "}\" FieldFrom=\"" + this.GetBindingString() + "\" " + DotNETGenerator.GetStandardParameters() + " />";
             return result;

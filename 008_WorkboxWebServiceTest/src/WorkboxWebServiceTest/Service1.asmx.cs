@@ -555,7 +555,7 @@ namespace WorkboxWebServiceTest
 
                     try
                     {
-                        wbWorkflowWbConfigFile = wbWorkflowsFolder.Files[wbWorkflowsFolder.Name.ToString() + ".xoml.wfconfig.xml"];
+                        wbWorkflowWbConfigFile = wbWorkflowsFolder.Files[wbWorkflowsFolder.Name + ".xoml.wfconfig.xml"];
                     }
                     catch (Exception ex)
                     {
