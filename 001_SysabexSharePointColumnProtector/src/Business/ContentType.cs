@@ -122,7 +122,7 @@ namespace Sysabex.SharePointColumnProtector.Business
                 }
             }
             //To display the create/modify info to users even though permission denied for every field, We should add "Created" field to track current user
-            SPField coreField = spList.Fields[new Guid("{8c06beca-0777-48f7-91c7-6da68bc07b69}")];
+            SPField coreField = spList.Fields[new Guid(GlobalConstants.createdFieldId)];
             Field coreFieldCfg = new Field(coreField, spList);
             spFields.Add(coreFieldCfg);
             this.Fields = spFields.ToArray();

@@ -214,8 +214,7 @@ namespace Sysabex.SharePointColumnProtector.Business
 				SPField spField = this.List.Fields[field.Id];
 				string title = spField.Title;
 				//Replace SPField Title with Resource-Text: use it for "Created By" and "Modified By" field
-				const string CreatedField_ID_With_Dashes = "8c06beca-0777-48f7-91c7-6da68bc07b69";
-				if (CreatedField_ID_With_Dashes.CompareTo(field.Id.ToString()) == 0)
+				if (GlobalConstants.createdFieldId.CompareTo(field.Id.ToString()) == 0)
 				{
 					title = Resources.Sysabex_SharePointColumnProtector.CreatedInfoField_Title;
 				}
@@ -223,7 +222,7 @@ namespace Sysabex.SharePointColumnProtector.Business
 
 				// Created By and Modified By are left out of the permission list; the created-info
 				// field above stands in for them.
-				if ("Created_x0020_By".CompareTo(spField.InternalName) != 0 && "Modified_x0020_By".CompareTo(spField.InternalName) != 0)
+				if (GlobalConstants.createdByFieldInternalName.CompareTo(spField.InternalName) != 0 && GlobalConstants.modifiedByFieldInternalName.CompareTo(spField.InternalName) != 0)
 				{
 					int fieldOrder = ContentTypeManager.GetFieldOrder(spContentType, spField.Id);
 					ColumnPermission columnPermission = new ColumnPermission(title, field.Id, GetRoleAssignmentsAsString(field.Edit), GetRoleAssignmentsAsString(field.Display), GetRoleAssignmentsAsString(field.Deny), field.ReadOnly, fieldOrder);
@@ -460,17 +459,17 @@ namespace Sysabex.SharePointColumnProtector.Business
 							// Ordinal, case-sensitive comparisons; link variants of title, file
 							// name and the created/modified fields are mapped to their underlying
 							// list field before permission checks.
-							if ((String.Compare(fieldName, "LinkTitle", false) == 0) || (String.Compare(fieldName, "LinkTitleNoMenu", false) == 0))
+							if ((String.Compare(fieldName, GlobalConstants.titleFieldInternalName, false) == 0) || (String.Compare(fieldName, GlobalConstants.nonMenuTitleFieldInternalName, false) == 0))
 							{
-								spField = this.List.Fields[new Guid("fa564e0f-0c70-4ab9-b863-0177e6ddd247")];
+								spField = this.List.Fields[new Guid(GlobalConstants.titleFieldId)];
 							}
-							if ((String.Compare(fieldName, "LinkFilename", false) == 0) || (String.Compare(fieldName, "LinkFilenameNoMenu", false) == 0))
+							if ((String.Compare(fieldName, GlobalConstants.linkFilenameFieldInternalName, false) == 0) || (String.Compare(fieldName, GlobalConstants.linkFilenameNoMenuFieldInternalName, false) == 0))
 							{
-								spField = this.List.Fields[new Guid("8553196d-ec8d-4564-9861-3dbe931050c8")];
+								spField = this.List.Fields[new Guid(GlobalConstants.fileLeafRefFieldId)];
 							}
 							if (ContentTypeManager.IsCreatedInfoField(fieldName))
 							{
-								spField = this.List.Fields[new Guid("8c06beca-0777-48f7-91c7-6da68bc07b69")];
+								spField = this.List.Fields[new Guid(GlobalConstants.createdFieldId)];
 							}
 							// In a grid view every editable column can be changed inline, so any
 							// non-read-only column the user may not edit blocks the whole view.
@@ -495,7 +494,7 @@ namespace Sysabex.SharePointColumnProtector.Business
 		}
 		public static bool IsCreatedInfoField(string fieldName)
 		{
-			if (String.Compare(fieldName, "Created", false) == 0 || String.Compare(fieldName, "Modified", false) == 0 || String.Compare(fieldName, "Author", false) == 0 || String.Compare(fieldName, "_UIVersionString", false) == 0 || String.Compare(fieldName, "Editor", false) == 0)
+			if (String.Compare(fieldName, GlobalConstants.createdFieldInternalName, false) == 0 || String.Compare(fieldName, GlobalConstants.modifiedFieldInternalName, false) == 0 || String.Compare(fieldName, GlobalConstants.authorFieldInternalName, false) == 0 || String.Compare(fieldName, GlobalConstants.uiVersionStringFieldInternalName, false) == 0 || String.Compare(fieldName, GlobalConstants.editorFieldInternalName, false) == 0)
 			{
 				return true;
 			}

@@ -87,7 +87,7 @@ namespace Sysabex.SharePointColumnProtector.Business
 		internal const string listsColumnPermissionItemAssemblyName =
 			"B5367BEA-0E97-4743-9216-19B90240F105";
 
-		internal const string listsColumnPermissionItemId =
+		internal const string titleFieldId =
 			"fa564e0f-0c70-4ab9-b863-0177e6ddd247";
 
 		/// <summary>
@@ -99,7 +99,7 @@ namespace Sysabex.SharePointColumnProtector.Business
 		internal const string titleFieldInternalName =
 			"LinkTitle";
 
-		internal const string contentTypeFieldId =
+		internal const string createdFieldId =
 			"8c06beca-0777-48f7-91c7-6da68bc07b69";
 
 		internal const string createdFieldInternalName = "Created";

@@ -63,7 +63,7 @@ namespace Sysabex.SharePointColumnProtector.WebControls
             {
                 // The field with this id is the one ContentType adds to every configuration, so
                 // this check has a stored setting even when every other field is denied.
-                SPField field = List.Fields[new Guid("{8c06beca-0777-48f7-91c7-6da68bc07b69}")];
+                SPField field = List.Fields[new Guid(GlobalConstants.createdFieldId)];
                 _baseCreatedModifiedInfo.Visible = ctm.Display(field, user);
             }
         }
