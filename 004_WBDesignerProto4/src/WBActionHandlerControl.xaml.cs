@@ -79,7 +79,7 @@ namespace WBDesignerProto4
             // Handlers start hidden, and ZIndex 110 keeps them above other canvas items with lower
             // z-index.
             Visibility = Visibility.Collapsed;
-            this.SetValue(Canvas.ZIndexProperty, 110);
+            this.SetValue(Canvas.ZIndexProperty, WBObjectManager.designerZIndexActionHandlerNormal);
 
             MouseEnter += new MouseEventHandler(WBActionHandlerControl_MouseEnter);
         }

@@ -29,7 +29,7 @@ namespace WBDesignerProto4
             // Disabled so the helper overlay does not take mouse input meant for the states
             // underneath.
             this.IsEnabled = false; //the helper should not be able to catch fire events
-            this.SetValue(Canvas.ZIndexProperty, 150); //it's onTop of everything
+            this.SetValue(Canvas.ZIndexProperty, WBObjectManager.designerZIndexActionHelper); //it's onTop of everything
         }
 
         /// <summary>

@@ -79,7 +79,7 @@ namespace WBDesignerProto4
                 WBObjectManager.wbDesigner.cnvMain.Children.Add(ParentActionControl);
                 // Puts the transition control on a fixed layer of the canvas, so its stacking
                 // order against other elements stays the same.
-                ParentActionControl.SetValue(Canvas.ZIndexProperty, 120);
+                ParentActionControl.SetValue(Canvas.ZIndexProperty, WBObjectManager.designerZIndexActionNormal);
             }
 
             ActivityMetaCollection = new WBActivityMetaCollection();

@@ -75,7 +75,7 @@ namespace WBDesignerProto4
 
             // Draws lines above other canvas content; the parameterless constructor must use the
             // same value.
-            this.SetValue(Canvas.ZIndexProperty, 120);
+            this.SetValue(Canvas.ZIndexProperty, WBObjectManager.designerZIndexActionNormal);
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace WBDesignerProto4
             rt = new RotateTransform();
             tg.Children.Add(rt);
 
-            this.SetValue(Canvas.ZIndexProperty, 120);
+            this.SetValue(Canvas.ZIndexProperty, WBObjectManager.designerZIndexActionNormal);
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace WBDesignerProto4
         public WBDesignerHeadingControl()
         {
             InitializeComponent();
-            tblockWorkflowName.Text = "Untitled";
+            tblockWorkflowName.Text = WBGlobals.DEFAULT_WORKFLOW_NAME;
         }
 
         private void UserControl_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)

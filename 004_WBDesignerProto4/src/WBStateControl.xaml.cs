@@ -65,7 +65,7 @@ namespace WBDesignerProto4
 
             LayoutRoot.RowDefinitions[1].Height = new GridLength(fontMiddleMargin, GridUnitType.Star);
 
-            SetValue(Canvas.ZIndexProperty, 100);
+            SetValue(Canvas.ZIndexProperty, WBObjectManager.designerZIndexStateNormal);
 
             if (wbStateMeta != null) ApplyColorSchema();
 
@@ -451,7 +451,7 @@ namespace WBDesignerProto4
 
                 // Raised above the default z-index of 100 set in _init so the dragged box draws
                 // over other states.
-                SetValue(Canvas.ZIndexProperty, 101);
+                SetValue(Canvas.ZIndexProperty, WBObjectManager.designerZIndexStateMove);
 
             return true;
         }
@@ -491,7 +491,7 @@ namespace WBDesignerProto4
                 WBObjectManager.MakeZIndexTop(this);
                 WBObjectManager.wbDesigner.StartStateResize(e.GetPosition(WBObjectManager.wbDesigner.cnvMain).Y, this);
 
-                SetValue(Canvas.ZIndexProperty, 101);
+                SetValue(Canvas.ZIndexProperty, WBObjectManager.designerZIndexStateMove);
 
                 e.Handled = true;
             }

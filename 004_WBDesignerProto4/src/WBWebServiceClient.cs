@@ -1042,7 +1042,7 @@ namespace WBDesignerProto4
             {
                 // With no server data, the workflow is still given a name so the designer has
                 // something to show.
-                workflowProperties.WorkflowName = "Untitled";
+                workflowProperties.WorkflowName = WBGlobals.DEFAULT_WORKFLOW_NAME;
             }
 
             // Check if the workflow properties parsing complete event is subscribed

@@ -9,7 +9,7 @@ namespace WBDesignerProto4
     /// </summary>
     public class WBWorkflowProperties
     {
-        private String _workflowName = "Untitled";
+        private String _workflowName = WBGlobals.DEFAULT_WORKFLOW_NAME;
         private String _workflowDescription = "";
         /// <summary>
         /// "#" is the default until a real list address is assigned.
