@@ -315,11 +315,11 @@ namespace WBDesignerProto4
           // The &and; and &or; separators are swapped for placeholders around
           // DecodeLookupStringValue and then restored. This keeps that decode step from altering
           // them, so ReadConditions can still split on them.
-          val = val.Replace("&and;", "*and:");
-          val = val.Replace("&or;", "*or:");
+          val = val.Replace(WBGlobals.AND_OPERATOR_ENCODED_CHAR, "*and:");
+          val = val.Replace(WBGlobals.OR_OPERATOR_ENCODED_CHAR, "*or:");
           val = WBHelper.DecodeLookupStringValue(val);
-          val = val.Replace("*and:", "&and;");
-          val = val.Replace("*or:", "&or;");
+          val = val.Replace("*and:", WBGlobals.AND_OPERATOR_ENCODED_CHAR);
+          val = val.Replace("*or:", WBGlobals.OR_OPERATOR_ENCODED_CHAR);
           WBConditionHelper.ConditionsStrings.Add(atp.Name, val);
           // Conditions is rebuilt from every entry in ConditionsStrings on each call.
           WBConditionHelper.ReadConditions();

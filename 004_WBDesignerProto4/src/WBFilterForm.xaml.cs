@@ -75,11 +75,11 @@ namespace WBDesignerProto4
 
             // The saved path is HTML-encoded as a whole, so the operator marker is searched in its
             // encoded form. When neither marker is present, _operator keeps its default value.
-            if (_lookupMeta.Path.IndexOf(System.Windows.Browser.HttpUtility.HtmlEncode("&and;")) > -1)
+            if (_lookupMeta.Path.IndexOf(System.Windows.Browser.HttpUtility.HtmlEncode(WBGlobals.AND_OPERATOR_ENCODED_CHAR)) > -1)
             {
                 _operator = WBLookupConditionLogicalOperator.And;
             }
-            else if (_lookupMeta.Path.IndexOf(System.Windows.Browser.HttpUtility.HtmlEncode("&or;")) > -1)
+            else if (_lookupMeta.Path.IndexOf(System.Windows.Browser.HttpUtility.HtmlEncode(WBGlobals.OR_OPERATOR_ENCODED_CHAR)) > -1)
             {
                 _operator = WBLookupConditionLogicalOperator.Or;
             }
@@ -204,15 +204,15 @@ namespace WBDesignerProto4
             int i = 0;
 
             WBLookupConditionLogicalOperator operatorElected = (WBLookupConditionLogicalOperator)((ComboBoxItem)OperatorField.SelectedItem).Tag;
-            string operatorString = "&and;";
+            string operatorString = WBGlobals.AND_OPERATOR_ENCODED_CHAR;
             
             switch (operatorElected)
             {
                 case WBLookupConditionLogicalOperator.And:
-                    operatorString = "&and;";
+                    operatorString = WBGlobals.AND_OPERATOR_ENCODED_CHAR;
                     break;
                 case WBLookupConditionLogicalOperator.Or:
-                    operatorString = "&or;";
+                    operatorString = WBGlobals.OR_OPERATOR_ENCODED_CHAR;
                     break;
             }
 
@@ -288,11 +288,11 @@ namespace WBDesignerProto4
             {
                 // The operator markers are swapped for placeholders during HtmlDecode so decoding
                 // leaves them intact, then they are restored.
-                Path = Path.Replace("&and;", "*and:");
-                Path = Path.Replace("&or;", "*or:");
+                Path = Path.Replace(WBGlobals.AND_OPERATOR_ENCODED_CHAR, "*and:");
+                Path = Path.Replace(WBGlobals.OR_OPERATOR_ENCODED_CHAR, "*or:");
                 Path = System.Windows.Browser.HttpUtility.HtmlDecode(Path);
-                Path = Path.Replace("*and:", "&and;");
-                Path = Path.Replace("*or:", "&or;");
+                Path = Path.Replace("*and:", WBGlobals.AND_OPERATOR_ENCODED_CHAR);
+                Path = Path.Replace("*or:", WBGlobals.OR_OPERATOR_ENCODED_CHAR);
                 PathNodes = Path.Split(new char[] { '/' });
                 ConditionsStrings = new Dictionary<string, string>();
 

@@ -68,9 +68,9 @@ namespace WBDesignerProto4 {
             // The stored path holds its operator tokens HTML-encoded, so the search also uses the
             // encoded form of "&and;" and "&or;". If neither token is found, _operator keeps its
             // default value and the combo box stays on its first item, And.
-            if (_lookupMeta.Path.IndexOf(HttpUtility.HtmlEncode("&and;")) > -1) {
+            if (_lookupMeta.Path.IndexOf(HttpUtility.HtmlEncode(WBGlobals.AND_OPERATOR_ENCODED_CHAR)) > -1) {
                 _operator = WBLookupConditionLogicalOperator.And;
-            } else if (_lookupMeta.Path.IndexOf(HttpUtility.HtmlEncode("&or;")) > -1) {
+            } else if (_lookupMeta.Path.IndexOf(HttpUtility.HtmlEncode(WBGlobals.OR_OPERATOR_ENCODED_CHAR)) > -1) {
                 _operator = WBLookupConditionLogicalOperator.Or;
             }//else None
             // Only And and Or move the selection. The combo box items were added in the order And,
@@ -673,7 +673,7 @@ namespace WBDesignerProto4 {
             WBLookupConditionLogicalOperator selectedOperator = (WBLookupConditionLogicalOperator)((ComboBoxItem)OperatorField.SelectedItem).Tag;
             switch (selectedOperator) {
                 case WBLookupConditionLogicalOperator.Or:
-                    path = path.Replace(HttpUtility.HtmlEncode("&and;"), HttpUtility.HtmlEncode("&or;"));
+                    path = path.Replace(HttpUtility.HtmlEncode(WBGlobals.AND_OPERATOR_ENCODED_CHAR), HttpUtility.HtmlEncode(WBGlobals.OR_OPERATOR_ENCODED_CHAR));
                     break;
             }
             this._lookupMeta.Path = path;
@@ -741,10 +741,10 @@ namespace WBDesignerProto4 {
                 // After decoding, the operator tokens appear as plain "&and;" and "&or;", which is
                 // the form ReadLookupConditions splits on.
                 Path = HttpUtility.HtmlDecode(Path);
-                Path = Path.Replace("&and;", "*and:");
-                Path = Path.Replace("&or;", "*or:");
-                Path = Path.Replace("*and:", "&and;");
-                Path = Path.Replace("*or:", "&or;");
+                Path = Path.Replace(WBGlobals.AND_OPERATOR_ENCODED_CHAR, "*and:");
+                Path = Path.Replace(WBGlobals.OR_OPERATOR_ENCODED_CHAR, "*or:");
+                Path = Path.Replace("*and:", WBGlobals.AND_OPERATOR_ENCODED_CHAR);
+                Path = Path.Replace("*or:", WBGlobals.OR_OPERATOR_ENCODED_CHAR);
                 PathNodes = Path.Split('/');
                 ConditionsStrings = new Dictionary<string, string>();
                 for (int i = 0; i < PathNodes.Length; i++) {
