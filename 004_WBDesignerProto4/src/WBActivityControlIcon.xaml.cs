@@ -57,7 +57,7 @@ namespace WBDesignerProto4
         }
 
         /// <summary>
-        /// Acts only in Design mode. A second press within the double-click window opens the edit
+        /// Acts only in the diagram's Normal mode. A second press within the double-click window opens the edit
         /// window; any other press records its time and starts a move.
         /// </summary>
         private void UserControl_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

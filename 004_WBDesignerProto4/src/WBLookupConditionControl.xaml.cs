@@ -111,6 +111,7 @@ namespace WBDesignerProto4
 									ComboBoxItem item = new ComboBoxItem();
 									item.Content = leafMeta.Title;
 									item.Tag = leafMeta.treeNode.InternalName;
+									item.DataContext = leafMeta.treeNode;
 									SearchableObjects.Items.Add(item);
 								}
 							}
@@ -128,6 +129,7 @@ namespace WBDesignerProto4
 									ComboBoxItem item = new ComboBoxItem();
 									item.Content = leafMeta.Title;
 									item.Tag = leafMeta.treeNode.InternalName;
+									item.DataContext = leafMeta.treeNode;
 									SearchableObjects.Items.Add(item);
 								}
 							}
@@ -150,13 +152,19 @@ namespace WBDesignerProto4
 		{
 			string result = "";
 			string valueParam = "";
-			if (_selectedLeaf.TreeLeafMeta.treeNode.ValueType == WBValueType.DateTime ||
-				_selectedLeaf.TreeLeafMeta.treeNode.ValueType == WBValueType.String ||
-				_selectedLeaf.TreeLeafMeta.treeNode.ValueType == WBValueType.Guid)
+			// With an empty field list nothing is selected, and the condition is left out.
+			if (SearchableObjects.SelectedItem == null)
+			{
+				return result;
+			}
+			// The chosen field's own type decides whether its value is quoted.
+			WBTreeNode field = (WBTreeNode)((ComboBoxItem)SearchableObjects.SelectedItem).DataContext;
+			if (field.ValueType == WBValueType.DateTime ||
+				field.ValueType == WBValueType.String ||
+				field.ValueType == WBValueType.Guid)
 			{
 				valueParam = "'";
 			}
-			// Throws if no field is selected, which happens when the field list is empty.
 			result += "@" + ((ComboBoxItem)SearchableObjects.SelectedItem).Tag.ToString() +
 					((ComboBoxItem)(ConditionList.SelectedItem)).Content.ToString() + valueParam +
 					System.Windows.Browser.HttpUtility.HtmlEncode(WBHelper.EncodeLookupStringValue(ConditionValue.Text)) + valueParam;

@@ -21,6 +21,12 @@ namespace WBDesignerProto4
             int i = 0;
             for (int j = this.Count - 1; j >= 0; j--)
             {
+                // A condition without a field gives no text and is skipped.
+                string condition = this[j].GetCondition();
+                if (condition == "")
+                {
+                    continue;
+                }
                 if (i >= 2)
                 {
                     result = "(" + result + ")";
@@ -29,7 +35,7 @@ namespace WBDesignerProto4
                 {
                     result = " &and; " + result;
                 }
-                result = this[j].GetCondition() + result;
+                result = condition + result;
                 i++;
             }
 

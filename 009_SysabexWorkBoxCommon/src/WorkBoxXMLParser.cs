@@ -43,7 +43,7 @@ namespace Sysabex.WorkBox.Common
         /// <summary>
         /// Whether the current user may make the action: an empty Allow list allows everyone,
         /// otherwise the user's login or one of the user's groups must occur in it; a name that
-        /// occurs in Disallow then refuses. Names match as substrings of the ";"-joined lists.
+        /// occurs in Disallow then refuses. Names match whole entries of the ";"-joined lists.
         /// An action that is not in the state is not allowed.
         /// </summary>
         public bool IsAllowed(string stateXml, string actionName)
@@ -60,7 +60,7 @@ namespace Sysabex.WorkBox.Common
                 names.Add(user.Groups[i].Name);
 
             bool result = allow.Equals(string.Empty) || names.Exists(n => Array.IndexOf(allow.Split(';'), n) > -1);
-            if (result && !disallow.Equals(string.Empty) && names.Exists(n => disallow.IndexOf(n) > -1))
+            if (result && !disallow.Equals(string.Empty) && names.Exists(n => Array.IndexOf(disallow.Split(';'), n) > -1))
                 result = false;
             return result;
         }

@@ -35,9 +35,9 @@ namespace Sysabex.SharePointColumnProtector.Business
 			{
 				if (contentTypeConfigurationCacheKey == null)
 				{
-					// The key depends only on the list title, so two lists with the same title in
-					// different webs share one cache entry.
-					this.contentTypeConfigurationCacheKey = "ContentTypeConfigurationCacheKey" + this.List.Title;
+					// The key is the list's id, so lists with the same title in different webs keep
+					// their own cache entries.
+					this.contentTypeConfigurationCacheKey = "ContentTypeConfigurationCacheKey" + this.List.ID;
 				}
 				return this.contentTypeConfigurationCacheKey;
 			}
@@ -259,8 +259,8 @@ namespace Sysabex.SharePointColumnProtector.Business
 					LoadConfiguration();
 				}
 				// Caches the configuration for the whole application under a key built from the
-				// list title, so every manager on a list with that title shares this object until
-				// it is replaced or removed.
+				// list id, so every manager on this list shares this object until it is replaced or
+				// removed.
 				CurrentCache.Insert(ContentTypeConfigurationCacheKey, this.contentTypeConfiguration);
 			}
 			else
@@ -472,8 +472,9 @@ namespace Sysabex.SharePointColumnProtector.Business
 								spField = this.List.Fields[new Guid(GlobalConstants.createdFieldId)];
 							}
 							// In a grid view every editable column can be changed inline, so any
-							// non-read-only column the user may not edit blocks the whole view.
-							if (isGridView && !Edit(spField, user) && !spField.ReadOnlyField)
+							// non-read-only column of the content type that the user may not edit
+							// blocks the whole view.
+							if (isGridView && Field.Get(this.ContentType.Fields, spField.Id) != null && !Edit(spField, user) && !spField.ReadOnlyField)
 							{
 								return true;
 							}

@@ -169,7 +169,7 @@ namespace Sysabex.SharePointColumnProtector.Business
                 {
                     for (int i = 0; i < currentUser.Count; i++)
                     {
-                        if (disAllowString.IndexOf(currentUser[i]) > -1)
+                        if (ContainsWholeName(disAllowString, currentUser[i]))
                         {
                             allow = false;
                             break;
@@ -214,7 +214,7 @@ namespace Sysabex.SharePointColumnProtector.Business
                 {
                     for (int i = 0; i < currentUser.Count; i++)
                     {
-                        if (disAllowString.IndexOf(currentUser[i]) > -1)
+                        if (ContainsWholeName(disAllowString, currentUser[i]))
                         {
                             allow = false;
                             break;
@@ -230,7 +230,7 @@ namespace Sysabex.SharePointColumnProtector.Business
         }
 
         /// <summary>
-        /// The Allow list holds names joined by ";", as the workflow converter writes it.
+        /// The Allow and Disallow lists hold names joined by ";", as the workflow converter writes them.
         /// </summary>
         private static bool ContainsWholeName(string list, string name)
         {

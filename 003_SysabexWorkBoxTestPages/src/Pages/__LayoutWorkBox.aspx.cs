@@ -235,9 +235,8 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
 
             /// <summary>
             /// A field not listed in the state is allowed. An empty Allow list means everyone;
-            /// otherwise a name must occur in it. Disallow then overrides a match. Matching is by
-            /// substring, so a group named "Sales" also matches "SalesAdmins". A listed field
-            /// lacking a DispForm Allow or Disallow node throws.
+            /// otherwise a name must be one of its ";"-separated entries. Disallow then overrides a
+            /// match the same way. A listed field lacking a DispForm Allow or Disallow node throws.
             /// </summary>
             bool _isListFieldDisplayAllowed(string internalName, XmlDocument xmlDoc)
             {
@@ -256,7 +255,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
                     {
                         for (int i = 0; i < _names.Count; i++)
                         {
-                            if (DispForm_Allow.IndexOf(_names[i]) > -1)
+                            if (Array.IndexOf(DispForm_Allow.Split(';'), _names[i]) > -1)
                             {
                                 result = true;
                                 break;
@@ -268,7 +267,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
                     {
                         for (int i = 0; i < _names.Count; i++)
                         {
-                            if (DispForm_Disallow.IndexOf(_names[i]) > -1)
+                            if (Array.IndexOf(DispForm_Disallow.Split(';'), _names[i]) > -1)
                             {
                                 result = false;
                                 break;
@@ -304,7 +303,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
                     {
                         for (int i = 0; i < _names.Count; i++)
                         {
-                            if (EditForm_Allow.IndexOf(_names[i]) > -1)
+                            if (Array.IndexOf(EditForm_Allow.Split(';'), _names[i]) > -1)
                             {
                                 result = true;
                                 break;
@@ -316,7 +315,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
                     {
                         for(int i = 0; i < _names.Count; i++)
                         {
-                            if (EditForm_Disallow.IndexOf(_names[i]) > -1)
+                            if (Array.IndexOf(EditForm_Disallow.Split(';'), _names[i]) > -1)
                             {
                                 result = false;
                                 break;

@@ -25,7 +25,7 @@ namespace WorkBox.Tests.ColumnProtector
         public static SPList Start(string user, string url, string query)
         {
             StandIn.Load();
-            HttpRuntime.Cache.Remove("ContentTypeConfigurationCacheKeyOrders");
+            HttpRuntime.Cache.Remove("ContentTypeConfigurationCacheKey" + Orders);
             return As(user, url, query);
         }
 

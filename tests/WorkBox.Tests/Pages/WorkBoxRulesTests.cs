@@ -14,7 +14,7 @@ namespace WorkBox.Tests.Pages
         const string State = "<State><StateName>S</StateName><Actions>"
             + "<Action Name=\"Open\" Title=\"W: Open\" Description=\"\"><Fields><Field Name=\"Note\" Title=\"Note:\"><FieldValue>old</FieldValue><FieldType>Text</FieldType></Field></Fields><Allow></Allow><Disallow></Disallow></Action>"
             + "<Action Name=\"Approve\" Title=\"W: Approve\" Description=\"\"><Fields></Fields><Allow>Approvers;alice</Allow><Disallow>carol</Disallow></Action>"
-            + "<Action Name=\"Close\" Title=\"W: Close\" Description=\"\"><Fields></Fields><Allow>Members;Owners Team</Allow><Disallow>bob</Disallow></Action>"
+            + "<Action Name=\"Close\" Title=\"W: Close\" Description=\"\"><Fields></Fields><Allow>Members;Owners Team</Allow><Disallow>bob;Members Board</Disallow></Action>"
             + "</Actions><ChoosenAction></ChoosenAction><User><UserName></UserName><UserId></UserId></User><ListFields></ListFields></State>";
 
         public WorkBoxRulesTests()
@@ -36,7 +36,7 @@ namespace WorkBox.Tests.Pages
         [InlineData("alice", "Approve", true)]   // by login
         [InlineData("bob", "Approve", true)]     // by group (Approvers)
         [InlineData("carol", "Approve", false)]  // not in Allow
-        [InlineData("carol", "Close", true)]     // by group (Members)
+        [InlineData("carol", "Close", true)]     // by group (Members), only a part of a name in Disallow
         [InlineData("bob", "Close", false)]      // Disallow wins over the group
         [InlineData("alice", "Close", false)]    // Owners is only a part of a name in Allow
         [InlineData("bob", "Missing", false)]

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Microsoft.SharePoint;
@@ -113,6 +114,16 @@ namespace WorkBox.Tests.Pages
             string table = Render(page.Controls.OfType<Table>().Single()).Replace("\n", "").Replace("\t", "");
             Assert.Contains("Amount Amount</span></td><td><span>True</span></td><td><span>False</span></td><td><span>1200", table);
             Assert.Contains("Due Date DueDate</span></td><td><span>False</span></td><td><span>False", table);
+
+            // bob is in Approvers, a part of names on Amount's Allow and Title's Disallow lists.
+            SPContext.Current.Web.Folders["WorkBoxWorkflows"].Files.Add(InstanceId, Encoding.UTF8.GetBytes("WorkBox:" + WorkBoxXMLParser.WBHtmlEncode(ColumnProtector.RulesTests.StateNamingPartsOfApprovers)), true);
+            page = Open<__WBPermissionsTEST>("bob", "/_layouts/Pages/__LayoutWorkBox.aspx");
+            Get<TextBox>(page, "tbxListID").Text = ListId;
+            Get<TextBox>(page, "tbxItemID").Text = "1";
+            Call(page, "Button1_Click");
+            table = Render(page.Controls.OfType<Table>().Single()).Replace("\n", "").Replace("\t", "");
+            Assert.Contains("Amount Amount</span></td><td><span>False</span></td><td><span>False", table);
+            Assert.Contains("Title Title</span></td><td><span>True</span></td><td><span>True", table);
         }
 
         [Fact]
