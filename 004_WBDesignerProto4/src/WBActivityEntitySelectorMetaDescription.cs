@@ -12,6 +12,16 @@ namespace WBDesignerProto4
         public string RootPath { get; set; }
         public string SelectableTypes { get; set; }
         public string AllowedChildTypes { get; set; }
+
+        public WBActivityEntitySelectorMetaDescription Clone()
+        {
+            WBActivityEntitySelectorMetaDescription clone = new WBActivityEntitySelectorMetaDescription();
+            clone.RootPath = this.RootPath;
+            clone.SelectableTypes = this.SelectableTypes;
+            clone.AllowedChildTypes = this.AllowedChildTypes;
+
+            return clone;
+        }
     }
 
 }

@@ -307,8 +307,8 @@ namespace WBDesignerProto4
                     // The path is rebuilt with a leading "/" before each non-empty segment. For
                     // example, "a//@p" with @p resolving to "x/y" becomes "/a/x/y". It goes into the
                     // lookup's own copy of the description, so the text box's keeps its "@" segments.
-                    lookupMeta.EntityMeta = new WBActivityEntitySelectorMetaDescription() { RootPath = "",
-                        SelectableTypes = lookupMeta.EntityMeta.SelectableTypes, AllowedChildTypes = lookupMeta.EntityMeta.AllowedChildTypes };
+                    lookupMeta.EntityMeta = lookupMeta.EntityMeta.Clone();
+                    lookupMeta.EntityMeta.RootPath = "";
 
                     for (int i = 0; i < parameterRootPath.Length; i++)
                     {

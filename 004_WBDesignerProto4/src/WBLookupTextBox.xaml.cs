@@ -153,8 +153,8 @@ namespace WBDesignerProto4
 					// The path is rebuilt with a leading "/" and empty segments dropped, so
 					// "a//@x" becomes "/a/<path of x>". It goes into the lookup's own copy of the
 					// description, so the text box's keeps its "@" segments.
-					lookupMeta.EntityMeta = new WBActivityEntitySelectorMetaDescription() { RootPath = "",
-						SelectableTypes = lookupMeta.EntityMeta.SelectableTypes, AllowedChildTypes = lookupMeta.EntityMeta.AllowedChildTypes };
+					lookupMeta.EntityMeta = lookupMeta.EntityMeta.Clone();
+					lookupMeta.EntityMeta.RootPath = "";
 					for (int i = 0; i < temp.Length; i++)
 					{
 						if (temp[i] != "")

@@ -59,10 +59,19 @@ namespace Sysabex.WorkBox.Common
             for (int i = 0; i < user.Groups.Count; i++)
                 names.Add(user.Groups[i].Name);
 
-            bool result = allow.Equals(string.Empty) || names.Exists(n => Array.IndexOf(allow.Split(';'), n) > -1);
-            if (result && !disallow.Equals(string.Empty) && names.Exists(n => Array.IndexOf(disallow.Split(';'), n) > -1))
+            bool result = allow.Equals(string.Empty) || names.Exists(n => ContainsWholeName(allow, n));
+            if (result && !disallow.Equals(string.Empty) && names.Exists(n => ContainsWholeName(disallow, n)))
                 result = false;
             return result;
+        }
+
+        /// <summary>
+        /// Whether the name is one of the entries of an Allow or Disallow list, which the workflow
+        /// converter joins with ";".
+        /// </summary>
+        public static bool ContainsWholeName(string list, string name)
+        {
+            return Array.IndexOf(list.Split(';'), name) > -1;
         }
 
         public string SetChoosenActionName(string stateXml, string actionName)

@@ -471,15 +471,15 @@ namespace Sysabex.SharePointColumnProtector.Business
 							{
 								spField = this.List.Fields[new Guid(GlobalConstants.createdFieldId)];
 							}
-							// In a grid view every editable column can be changed inline, so any
-							// non-read-only column of the content type that the user may not edit
-							// blocks the whole view.
-							if (isGridView && Field.Get(this.ContentType.Fields, spField.Id) != null && !Edit(spField, user) && !spField.ReadOnlyField)
-							{
-								return true;
-							}
 							if (Field.Get(this.ContentType.Fields, spField.Id) != null)
 							{
+								// In a grid view every editable column can be changed inline, so
+								// any non-read-only column the user may not edit blocks the whole
+								// view.
+								if (isGridView && !Edit(spField, user) && !spField.ReadOnlyField)
+								{
+									return true;
+								}
 								// A view is blocked if any listed field is denied, or neither
 								// displayable nor editable, in any available content type.
 								if (Deny(spField, user) || (!Display(spField, user) && !Edit(spField, user)))

@@ -12,6 +12,7 @@ using Microsoft.SharePoint.WebControls;
 
 using System.Web.Services.Protocols;
 using Microsoft.SharePoint.WebPartPages;
+using Sysabex.WorkBox.Common;
 
 namespace Sysabex.WorkBoxTest.Pages.Pages
 {
@@ -255,7 +256,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
                     {
                         for (int i = 0; i < _names.Count; i++)
                         {
-                            if (Array.IndexOf(DispForm_Allow.Split(';'), _names[i]) > -1)
+                            if (WorkBoxXMLParser.ContainsWholeName(DispForm_Allow, _names[i]))
                             {
                                 result = true;
                                 break;
@@ -267,7 +268,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
                     {
                         for (int i = 0; i < _names.Count; i++)
                         {
-                            if (Array.IndexOf(DispForm_Disallow.Split(';'), _names[i]) > -1)
+                            if (WorkBoxXMLParser.ContainsWholeName(DispForm_Disallow, _names[i]))
                             {
                                 result = false;
                                 break;
@@ -303,7 +304,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
                     {
                         for (int i = 0; i < _names.Count; i++)
                         {
-                            if (Array.IndexOf(EditForm_Allow.Split(';'), _names[i]) > -1)
+                            if (WorkBoxXMLParser.ContainsWholeName(EditForm_Allow, _names[i]))
                             {
                                 result = true;
                                 break;
@@ -315,7 +316,7 @@ namespace Sysabex.WorkBoxTest.Pages.Pages
                     {
                         for(int i = 0; i < _names.Count; i++)
                         {
-                            if (Array.IndexOf(EditForm_Disallow.Split(';'), _names[i]) > -1)
+                            if (WorkBoxXMLParser.ContainsWholeName(EditForm_Disallow, _names[i]))
                             {
                                 result = false;
                                 break;
